@@ -1,0 +1,28 @@
+using System;
+using System.IO;
+using System.Linq;
+
+
+sealed class FileStore : ConfigStore {
+	private readonly String filePath;
+
+	internal FileStore(String filePath) {
+		this.filePath = filePath;
+	}
+
+	public void ScheduleSave(FixedSizeItems data) {
+		// The save runs in the background, and the items are read when the call is made, not when
+		// the write happens.
+		BackgroundRunner.alp(() => FileIo.arg(filePath, data.GetItems()),
+			ResourceStrings.ars(-1386164069),
+			ResourceStrings.ars(-1386164042));
+	}
+
+	private FixedSizeItems LoadItems() {
+		// A missing file is not an error; it loads as an empty item set.
+		if (!File.Exists(filePath)) {
+			return FixedSizeItems.Empty;
+		}
+		return new FixedSizeItems(FileIo.arf(filePath).ToArray());
+	}
+}

@@ -1,0 +1,50 @@
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace QuickJump
+{
+    public class BaseForm : Form
+    {
+        private DpiHelper dpiHelper;
+
+        private IContainer components;
+
+        public BaseForm()
+        {
+            Font = SystemFonts.MessageBoxFont;
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// Created on first request and reused afterwards.
+        /// </summary>
+        internal DpiHelper GetHelper()
+        {
+            if (dpiHelper == null)
+                dpiHelper = new DpiHelper(this);
+            return dpiHelper;
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && components != null)
+                components.Dispose();
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent()
+        {
+            SuspendLayout();
+
+            AutoScaleDimensions = new SizeF(7f, 15f);
+            AutoScaleMode = AutoScaleMode.Font;
+            ClientSize = new Size(331, 301);
+            Font = new Font(ResourceStrings.ars(-1386164841), 9f, FontStyle.Regular, GraphicsUnit.Point, 0);
+            Name = ResourceStrings.ars(-1386152729);
+            Text = ResourceStrings.ars(-1386152729);
+
+            ResumeLayout(false);
+        }
+    }
+}

@@ -1,0 +1,70 @@
+using System;
+using System.Data;
+using System.Globalization;
+
+namespace QuickJump
+{
+    internal sealed class SchemaMigrator
+    {
+        /// <summary>
+        /// All pending statements and the version update run in one serializable transaction. When
+        /// the stored version already reaches the target, the method returns and the transaction is
+        /// disposed uncommitted.
+        /// </summary>
+        internal static void MigrateSchema(IDbConnection connection, IMigrationSource source)
+        {
+            using (IDbTransaction transaction = connection.BeginTransaction(IsolationLevel.Serializable))
+            {
+                int currentVersion = GetSchemaVersion(connection);
+                if (currentVersion >= source.__n8ec73b5e35de2f3990ca1de4())
+                    return;
+
+                using (IDbCommand command = connection.CreateCommand())
+                {
+                    foreach (string sql in source.__na2df81e5340fdbd4d1b4c2e4(currentVersion))
+                    {
+                        command.CommandText = sql;
+                        command.ExecuteNonQuery();
+                    }
+
+                    // The version is written inside the same transaction, so a failed statement
+                    // leaves the old version in place.
+                    SetSchemaVersion(connection, source.__n8ec73b5e35de2f3990ca1de4());
+
+                    transaction.Commit();
+                }
+            }
+        }
+
+        /// <summary>
+        /// Any error reading the version counts as 0, so every statement from the source is
+        /// applied. A null result also converts to 0.
+        /// </summary>
+        private static int GetSchemaVersion(IDbConnection connection)
+        {
+            try
+            {
+                using (IDbCommand command = connection.CreateCommand())
+                {
+                    command.CommandText = ResourceStrings.ars(-1386178820);
+                    object result = command.ExecuteScalar();
+                    return Convert.ToInt32(result, CultureInfo.InvariantCulture);
+                }
+            }
+            catch
+            {
+                return 0;
+            }
+        }
+
+        private static void SetSchemaVersion(IDbConnection connection, int version)
+        {
+            using (IDbCommand command = connection.CreateCommand())
+            {
+                command.CommandText = ResourceStrings.ars(-1386179065);
+                command.AddParameter(ResourceStrings.ars(-1386178682), version);
+                command.ExecuteNonQuery();
+            }
+        }
+    }
+}

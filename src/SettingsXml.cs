@@ -1,0 +1,95 @@
+using System;
+using System.Linq;
+using System.Xml.Linq;
+using TechHit.Til.Client;
+
+/// <summary>
+/// Setting Model Utilities.
+/// </summary>
+internal static class SettingsXml {
+    /// <summary>Load setting data model from a plain XML file.</summary>
+    internal static Preferences Load(string path) {
+        XDocument doc = XDocument.Load(path);
+        XElement root = doc.Element(ResourceStrings.ars(-1386157574));
+
+        // Only the first profile element is used; if there is none, Launcher.om is the default.
+        Launcher window = root.Elements(ResourceStrings.ars(-1386157799))
+            .Select(ProfileFromXml)
+            .DefaultIfEmpty(Launcher.om)
+            .First();
+
+        XElement oldFilters = root.Element(ResourceStrings.ars(-1386157812));
+        // A missing container element gives an empty array, never null, so Save can enumerate it.
+        WatchEntry[] filterPatterns = (oldFilters != null)
+            ? oldFilters.Elements().Select(BookmarkXml.FromElement).ToArray()
+            : null;
+        if (filterPatterns == null) filterPatterns = Array.Empty<WatchEntry>();
+
+        TextPair recent = root.Elements(ResourceStrings.ars(-1386157764))
+            .Select(PairFromXml)
+            .DefaultIfEmpty(new TextPair())
+            .First();
+
+        XElement filters = root.Element(ResourceStrings.ars(-1386157783));
+        Item[] filterRules = (filters != null)
+            ? filters.Elements().Select(FileIo.ari).ToArray()
+            : null;
+        if (filterRules == null) filterRules = Array.Empty<Item>();
+        // The rule count is normalised to exactly 5 by FixedSizeItems, whatever the file holds.
+        FixedSizeItems customFilters = new FixedSizeItems(filterRules);
+
+        // A missing element defaults to true; a present element with text that isn't a boolean
+        // throws FormatException.
+        bool tabsPosition = (bool?)root.Element(ResourceStrings.ars(-1386165339)) ?? true;
+
+        return new Preferences() { bcg = window, bch = filterPatterns, bci = recent, bcj = customFilters, bck = tabsPosition };
+    }
+
+    /// <remarks>
+    /// <para>Note that <paramref name="path"/> must be a valid file path, and this can even overwrite existing file.</para>
+    /// </remarks>
+    internal static void Save(string path, Preferences preferences) {
+        XElement root = new XElement(ResourceStrings.ars(-1386157574));
+
+        root.Add(ProfileToXml(preferences.bcg));
+        root.Add(new XElement(ResourceStrings.ars(-1386157812), preferences.bch.Select(BookmarkXml.ToElement)));
+        root.Add(PairToXml(preferences.bci));
+        root.Add(new XElement(ResourceStrings.ars(-1386157783), preferences.bcj.GetItems().Select(FileIo.arh)));
+        root.Add(new XElement(ResourceStrings.ars(-1386165339), preferences.bck));
+
+        // Overwrites the file at path; the root and element names must match those read in Load
+        // for the file to load back.
+        root.Save(path);
+    }
+
+    internal static System.Xml.Linq.XElement ProfileToXml(Launcher launcher) {
+        XElement node = new XElement(ResourceStrings.ars(-1386157799), new XElement(ResourceStrings.ars(-1386161358), launcher.oo()),
+            new XElement(ResourceStrings.ars(-1386161372), launcher.oq()), new XElement(ResourceStrings.ars(-1386161367), launcher.ot()),
+            new XElement(ResourceStrings.ars(-1386161315), launcher.ov()), new XElement(ResourceStrings.ars(-1386157756), launcher.ox())); return node;
+    }
+
+    internal static Launcher ProfileFromXml(XElement element) {
+        string path = (string)element.Element(ResourceStrings.ars(-1386157756));
+        // The explicit bool casts throw ArgumentNullException when a child element is missing, so
+        // every one of these four is required.
+        bool log = (bool)element.Element(ResourceStrings.ars(-1386161358));
+        bool dir = (bool)element.Element(ResourceStrings.ars(-1386161372));
+        bool fil = (bool)element.Element(ResourceStrings.ars(-1386161367));
+        bool tre = (bool)element.Element(ResourceStrings.ars(-1386161315));
+        Launcher window = Launcher.oz(path, log, dir, fil, tre, Launcher.om);
+        return window;
+    }
+
+    internal static System.Xml.Linq.XElement PairToXml(TextPair pair) {
+        XElement node = new XElement(ResourceStrings.ars(-1386157764), new XElement(ResourceStrings.ars(-1386157746), pair.Primary),
+            new XElement(ResourceStrings.ars(-1386162231), pair.Secondary)); return node;
+    }
+
+    internal static TextPair PairFromXml(XElement element) {
+        TextPair recent = new TextPair();
+        // Missing children give null strings instead of throwing.
+        recent.Primary = (string)element.Element(ResourceStrings.ars(-1386157746));
+        recent.Secondary = (string)element.Element(ResourceStrings.ars(-1386162231));
+        return recent;
+    }
+}
