@@ -472,7 +472,7 @@ internal sealed class CredentialsDialog : BaseForm
             this.licenseLabel.Text = string.Format(CultureInfo.InvariantCulture, licenseFormat, authService.GetOwnerName());
 
             using (var icon = new Icon(ImageResources.LoadIcon(),
-                GetDpiScaler().ScaleX(64), GetDpiScaler().ScaleY(64)))
+                GetHelper().ScaleX(64), GetHelper().ScaleY(64)))
             {
                 this.iconPictureBox.Image = icon.ToBitmap();
             }

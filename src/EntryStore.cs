@@ -52,7 +52,7 @@ internal sealed class EntryStore : ISupport, WatchEventSink
         {
             // Lookup goes by file key, not raw path, so paths giving the same key share one entry
             // and keep their first-seen position in the list.
-            var fileKey = Launcher2.GetFileKey(filePath);
+            var fileKey = Launcher2.ToUpperCase(filePath);
             if (!_recentFilesLookup.ContainsKey(fileKey))
             {
                 var fileLine = new Candidate(filePath);
@@ -99,7 +99,7 @@ internal sealed class EntryStore : ISupport, WatchEventSink
     {
         lock (_recentFilesLock)
         {
-            var fileKey = Launcher2.GetFileKey(filePath);
+            var fileKey = Launcher2.ToUpperCase(filePath);
             if (_recentFilesLookup.ContainsKey(fileKey))
             {
                 Candidate file = _recentFilesLookup[fileKey];
@@ -119,7 +119,7 @@ internal sealed class EntryStore : ISupport, WatchEventSink
         int lineCount = 0;
         int loadedFiles = 0;
         stopwatch.Start();
-        BackgroundRunner.Run(() =>
+        BackgroundRunner.RunLogged(() =>
         {
             fileExists = File.Exists(mappingsFilePath);
             if (fileExists)
@@ -163,7 +163,7 @@ internal sealed class EntryStore : ISupport, WatchEventSink
         // line.
         var newLinesBytes = new byte[] { 13, 10 };
 
-        BackgroundRunner.Run(() =>
+        BackgroundRunner.RunLogged(() =>
         {
             using (FileStream writer = File.Create(filePath))
             {
@@ -173,7 +173,7 @@ internal sealed class EntryStore : ISupport, WatchEventSink
                 {
                     foreach (var fileLine in _recentFiles)
                     {
-                        BackgroundRunner.Run(() =>
+                        BackgroundRunner.RunLogged(() =>
                         {
                             var fileLineBuffer = System.Text.Encoding.UTF8.GetBytes(fileLine.GetFilePath());
                             writer.Write(fileLineBuffer, 0, fileLineBuffer.Length);
@@ -209,7 +209,7 @@ internal sealed class EntryStore : ISupport, WatchEventSink
             {
                 if (_watchConfig.IsSolutionFile(fileLine.GetFilePath()))
                 {
-                    string fileKey = Launcher2.GetFileKey(fileLine.GetFilePath());
+                    string fileKey = Launcher2.ToUpperCase(fileLine.GetFilePath());
                     logsFilesToSave.Add(fileLine);
                     logsFilesToSaveLookup[fileKey] = fileLine;
                 }

@@ -10,7 +10,7 @@ sealed class FileStore : ConfigStore {
 		this.filePath = filePath;
 	}
 
-	public void ScheduleSave(FixedSizeItems data) {
+	public void Store(FixedSizeItems data) {
 		// The save runs in the background, and the items are read when the call is made, not when
 		// the write happens.
 		BackgroundRunner.alp(() => FileIo.arg(filePath, data.GetItems()),
@@ -18,7 +18,7 @@ sealed class FileStore : ConfigStore {
 			ResourceStrings.ars(-1386164042));
 	}
 
-	private FixedSizeItems LoadItems() {
+	public FixedSizeItems Fetch() {
 		// A missing file is not an error; it loads as an empty item set.
 		if (!File.Exists(filePath)) {
 			return FixedSizeItems.Empty;

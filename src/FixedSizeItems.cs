@@ -5,12 +5,12 @@ internal sealed class FixedSizeItems {
     private Item[] items;
 
     /// <summary>
-    /// Resize pads or truncates to exactly 5 items, and null slots become Item.aly, so GetItems
+    /// Resize pads or truncates to exactly 5 items, and null slots become Item.Empty, so GetItems
     /// always has 5 non-null entries.
     /// </summary>
     internal FixedSizeItems(Item[] source) {
         Array.Resize(ref source, 5);
-        SetItems(Array.ConvertAll(source, item => item ?? Item.aly));
+        SetItems(Array.ConvertAll(source, item => item ?? Item.Empty));
     }
 
     internal Item[] GetItems() {
@@ -21,5 +21,5 @@ internal sealed class FixedSizeItems {
         items = value;
     }
 
-    internal static readonly FixedSizeItems Empty = new FixedSizeItems(Enumerable.Repeat(Item.aly, 5).ToArray());
+    internal static readonly FixedSizeItems Empty = new FixedSizeItems(Enumerable.Repeat(Item.Empty, 5).ToArray());
 }

@@ -26,7 +26,7 @@ internal static class LogConfig
         logPath = filePath;
 
         // フォルダを作っておく
-        DirectoryEnsurer.CreateFolder(filePath);
+        Launcher2.EnsureParentDirectory(filePath);
 
         // The folder is created first because the appender opens the file in ActivateOptions.
         log4net.Appender.RollingFileAppender fileApp = new log4net.Appender.RollingFileAppender();

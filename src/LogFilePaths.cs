@@ -13,7 +13,7 @@ internal static class LogFilePaths
         var dbPath = Path.Combine(paramObj.GetAppFolder(), dbFileName);
 
         // フォルダは作っておく
-        DirectoryEnsurer.CreateFolder(dbPath);
+        Launcher2.EnsureParentDirectory(dbPath);
 
         return dbPath;
     }

@@ -22,7 +22,7 @@ sealed public partial class OptionsForm : BaseForm
 
         // Makes the command box one line tall, the height of the "..." button; Enter does not add
         // a line, and Ctrl+A selects all.
-        if (GetHost().UseSingleLineTextBox())
+        if (GetHelper().IsScaledDpi())
         {
             this.textBoxCommandLine.Multiline = true;
             this.textBoxCommandLine.AcceptsReturn = false;
@@ -51,7 +51,7 @@ sealed public partial class OptionsForm : BaseForm
         // The combo items come in catalogue order; btn_OK_Click relies on index 0 being the one
         // stored as an empty name.
         foreach (var attical in OpenerCatalog.Instance.GetOpeners())
-            this.m_combo_FolderOpenerType.Items.Add(attical.GetName());
+            this.m_combo_FolderOpenerType.Items.Add(attical.Title());
 
         var config = Settings.Default;
         var itemName = config.FolderOpenerName;
@@ -60,7 +60,7 @@ sealed public partial class OptionsForm : BaseForm
         // first item, so one item is always selected when the list has any.
         if (index < 0)
         {
-            index = this.m_combo_FolderOpenerType.FindStringExact(OpenerCatalog.Instance.GetDefaultOpener().GetName());
+            index = this.m_combo_FolderOpenerType.FindStringExact(OpenerCatalog.Instance.GetDefaultOpener().Title());
         }
         if (index < 0)
         {
@@ -74,7 +74,7 @@ sealed public partial class OptionsForm : BaseForm
     {
         // Checks SelectedIndex first so SelectedItem is not read while nothing is selected.
         bool isCustom = m_combo_FolderOpenerType.SelectedIndex >= 0 &&
-                        m_combo_FolderOpenerType.SelectedItem.ToString() == OpenerCatalog.Instance.GetCustomOpener().GetName();
+                        m_combo_FolderOpenerType.SelectedItem.ToString() == OpenerCatalog.Instance.GetCustomOpener().Title();
         this.textBoxCommandLine.Visible = isCustom;
         this.buttonCommandMore.Visible = isCustom;
     }
@@ -198,7 +198,7 @@ sealed public partial class OptionsForm : BaseForm
 
             var provider = new TextProvider(fooA);
 
-            provider.Show(dir);
+            provider.OpenPath(dir);
         }
         catch (Exception e)
         {

@@ -56,13 +56,13 @@ internal sealed class PathListDialog : BaseForm {
         // boxes keep their designer defaults. LastOrDefault only forces the lazy Zip to run; its 0
         // results are discarded.
         System.Linq.Enumerable.LastOrDefault<int>(System.Linq.Enumerable.Zip<Item, SNUSE.TextBox, int>(items, this.pathTextBoxes, (item, textBox) => {
-            textBox.Text = item.alz();
+            textBox.Text = item.GetDataFolder();
             // Items flagged by amb are shown read-only; MergeSets later keeps those entries over
             // whatever the box holds.
-            textBox.Enabled = !item.amb();
+            textBox.Enabled = !item.IsPortable();
             return 0;
         }));
-        bool multilineEnabled = this.bcn().sv();
+        bool multilineEnabled = this.GetHelper().IsScaledDpi();
         System.Linq.Enumerable.LastOrDefault<int>(System.Linq.Enumerable.Zip<SNUSE.TextBox, SNUSE.Button, int>(this.pathTextBoxes, this.openButtons, (textBox, button) => {
             button.Click += new EventHandler(this.OnOpenButtonClick);
             // The button's Tag carries its own text box, so one shared click handler can find the
@@ -85,17 +85,17 @@ internal sealed class PathListDialog : BaseForm {
         string programFiles = Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles);
         // The text is re-parsed rather than taken from the stored item, so unsaved edits are what
         // gets opened.
-        string path = PathResolver.FormatPath(Item.ame(text, false), new PathFormat(ResourceStrings.ars(-1386164037), programFiles));
+        string path = PathResolver.FormatPath(Item.Create(text, false), new PathFormat(ResourceStrings.ars(-1386164037), programFiles));
         // A null path means nothing is opened.
         if (path == null)
             return;
-        AppSession.akc((SNUSE.Form) this, path);
+        AppSession.ShowError((SNUSE.Form) this, path);
     }
 
     private void OnOkClick(object sender, EventArgs e) {
         // Every box is read, locked ones included; locked entries are restored when the result is
         // merged.
-        FixedSizeItems items = new FixedSizeItems(System.Linq.Enumerable.ToArray<Item>(System.Linq.Enumerable.Select<SNUSE.TextBox, Item>(this.pathTextBoxes, (Func<SNUSE.TextBox, Item>) ((textBox) => Item.ame(textBox.Text, false)))));
+        FixedSizeItems items = new FixedSizeItems(System.Linq.Enumerable.ToArray<Item>(System.Linq.Enumerable.Select<SNUSE.TextBox, Item>(this.pathTextBoxes, (Func<SNUSE.TextBox, Item>) ((textBox) => Item.Create(textBox.Text, false)))));
         this.SetResult(items);
         this.DialogResult = SNUSE.DialogResult.OK;
         this.Close();

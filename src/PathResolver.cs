@@ -11,7 +11,7 @@ internal sealed partial class PathResolver {
 
     internal PathResolver(ConfigStore e) {
         this.configStore = e;
-        this.items = this.configStore.__na34c2f03728c583ca55aec82();
+        this.items = this.configStore.Fetch();
     }
 
     internal FixedSizeItems GetItems() {
@@ -25,11 +25,11 @@ internal sealed partial class PathResolver {
             return string.Format((IFormatProvider) CultureInfo.InvariantCulture, ResourceStrings.ars(-1386162205), (object) e);
         Item item = this.items.GetItems()[(int) e - 1];
         // Entries rejected by amd yield a message naming the slot rather than a path.
-        return !item.amd() ? string.Format((IFormatProvider) CultureInfo.InvariantCulture, ResourceStrings.ars(-1386162418), (object) e) : PathResolver.FormatPath(item, @as);
+        return !item.HasDataFolder() ? string.Format((IFormatProvider) CultureInfo.InvariantCulture, ResourceStrings.ars(-1386162418), (object) e) : PathResolver.FormatPath(item, @as);
     }
 
     internal static string FormatPath(Item e, PathFormat @as) {
-        if (e == null || !e.amd())
+        if (e == null || !e.HasDataFolder())
             return ResourceStrings.ars(-1386162351);
         // The second PathFormat value is used both as a placeholder replacement and as the extra
         // argument to aui.
@@ -43,12 +43,12 @@ internal sealed partial class PathResolver {
         string newValue2 = @as.aux();
         // The two placeholders are replaced in order, so text produced by the first replacement
         // can itself be matched by the second.
-        return e.alz().Replace(oldValue, newValue).Replace(oldValue2, newValue2);
+        return e.GetDataFolder().Replace(oldValue, newValue).Replace(oldValue2, newValue2);
     }
 
     internal void SetItems(FixedSizeItems e) {
         this.items = PathResolver.MergeSets(this.items, e);
-        this.configStore.__n3d7394b1b656ffc2c1fc1de9(this.items);
+        this.configStore.Store(this.items);
     }
 
     internal static FixedSizeItems MergeSets(FixedSizeItems e, FixedSizeItems @as) {
@@ -56,8 +56,12 @@ internal sealed partial class PathResolver {
         Item[] incoming = @as.GetItems();
         // Slots are paired by position; a locked current entry wins, otherwise the incoming one is
         // taken. Zip truncates to the shorter set.
-        FixedSizeItems merged = new FixedSizeItems(System.Linq.Enumerable.ToArray<Item>(System.Linq.Enumerable.Zip<Item, Item, Item>((IEnumerable<Item>) current, (IEnumerable<Item>) incoming, (Func<Item, Item, Item>) ((@in, @is) => @in.amb() ? @in : @is))));
+        FixedSizeItems merged = new FixedSizeItems(System.Linq.Enumerable.ToArray<Item>(System.Linq.Enumerable.Zip<Item, Item, Item>((IEnumerable<Item>) current, (IEnumerable<Item>) incoming, (Func<Item, Item, Item>) ((@in, @is) => @in.IsPortable() ? @in : @is))));
         return merged;
+    }
+
+    internal static string aui(string commandLine, string folder) {
+        return new ProcessLauncher { FilePath = commandLine, Arguments = folder }.Launch();
     }
 
     private sealed class ProcessLauncher {
@@ -68,7 +72,7 @@ internal sealed partial class PathResolver {
             im startupInfo = default(im);
             io processInfo;
             // The first argument is null, so the program is located from the command line given in
-            // Arguments alone.
+            // FilePath alone; Arguments is the folder it starts in.
             if (!bks((string) null, this.FilePath, IntPtr.Zero, IntPtr.Zero, false, 0u, IntPtr.Zero, this.Arguments, ref startupInfo, out processInfo)) {
                 return new Win32Exception(Marshal.GetLastWin32Error()).Message;
             }

@@ -12,7 +12,7 @@ static class Program {
 	[STAThread]
 	static void Main(String[] args) {
 		AppHost.ams( ResourceStrings.ars(-1386154917), ResourceStrings.ars(-1386163250) );
-		Initializer.aup();
+		AssemblyResolver.RegisterResolver();
 
 		OptionFlags commandLineArguments = new OptionFlags(args);
 		// This option registers the program to run at startup and exits without starting the UI.
@@ -63,9 +63,9 @@ static class Program {
 		Application.SetCompatibleTextRenderingDefault( false );
 
 		AppSession applicationState = new AppSession();
-		if ( applicationState.ajt(commandLineArguments) ) {
+		if ( applicationState.Start(commandLineArguments) ) {
 			Application.Run( new TrayIconForm( applicationState ) );
-			applicationState.aju();
+			applicationState.Stop();
 		}
 
 		// Keeps the mutex reachable until the end so it is not collected early, which would

@@ -23,6 +23,16 @@ internal sealed class RegistryValueReader : System.IDisposable {
         return value;
     }
 
+    /// <summary>
+    /// Null when the key is missing; a missing value is parsed from defaultText.
+    /// </summary>
+    internal string[] jh(string name, string defaultText) {
+        if (key == null) return null;
+
+        object value = key.GetValue(name, defaultText);
+        return value as string[] ?? System.Convert.ToString(value).Split(new char[] { ';' }, System.StringSplitOptions.RemoveEmptyEntries);
+    }
+
     public void Dispose() {
         key?.Dispose();
     }

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Xml.Linq;
-using TechHit.Til.Client;
 
 /// <summary>
 /// Setting Model Utilities.
@@ -42,7 +41,7 @@ internal static class SettingsXml {
         // throws FormatException.
         bool tabsPosition = (bool?)root.Element(ResourceStrings.ars(-1386165339)) ?? true;
 
-        return new Preferences() { bcg = window, bch = filterPatterns, bci = recent, bcj = customFilters, bck = tabsPosition };
+        return new Preferences() { Project = window, Records = filterPatterns, Workspace = recent, Options = customFilters, IsEnabled = tabsPosition };
     }
 
     /// <remarks>
@@ -51,11 +50,11 @@ internal static class SettingsXml {
     internal static void Save(string path, Preferences preferences) {
         XElement root = new XElement(ResourceStrings.ars(-1386157574));
 
-        root.Add(ProfileToXml(preferences.bcg));
-        root.Add(new XElement(ResourceStrings.ars(-1386157812), preferences.bch.Select(BookmarkXml.ToElement)));
-        root.Add(PairToXml(preferences.bci));
-        root.Add(new XElement(ResourceStrings.ars(-1386157783), preferences.bcj.GetItems().Select(FileIo.arh)));
-        root.Add(new XElement(ResourceStrings.ars(-1386165339), preferences.bck));
+        root.Add(ProfileToXml(preferences.Project));
+        root.Add(new XElement(ResourceStrings.ars(-1386157812), preferences.Records.Select(BookmarkXml.ToElement)));
+        root.Add(PairToXml(preferences.Workspace));
+        root.Add(new XElement(ResourceStrings.ars(-1386157783), preferences.Options.GetItems().Select(FileIo.arh)));
+        root.Add(new XElement(ResourceStrings.ars(-1386165339), preferences.IsEnabled));
 
         // Overwrites the file at path; the root and element names must match those read in Load
         // for the file to load back.

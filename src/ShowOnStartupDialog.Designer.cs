@@ -37,7 +37,7 @@ sealed class ShowOnStartupDialog : BaseForm {
 
 	void aboutBox_Load(Object sender, EventArgs e)
 	{
-		Icon ico = new Icon(ImageResources.LoadIcon(), bcn().sw(64), bcn().sx(64));
+		Icon ico = new Icon(ImageResources.LoadIcon(), GetHelper().ScaleX(64), GetHelper().ScaleY(64));
 		try
 		{
 			pictureBox1.Image = ico.ToBitmap();
@@ -50,7 +50,7 @@ sealed class ShowOnStartupDialog : BaseForm {
 
 	void btnOpenAppData_Click(Object sender, EventArgs e)
 	{
-		Application.aka(this);
+		Application.ShowFolderLocations(this);
 	}
 
 	void lbl_UpLink_LinkClicked(Object sender, LinkLabelLinkClickedEventArgs e)

@@ -90,14 +90,14 @@ internal sealed class TrayIconForm : Form
         object sender,
         EventArgs e)
     {
-        this.session.OpenFolder();
+        this.session.ShowFavorites(null);
     }
 
     private void ToolsMenuItem_Click(
         object sender,
         EventArgs e)
     {
-        AppSession.RunTool();
+        AppSession.OpenHomePage();
     }
 
     private void ClickTimer_Tick(
@@ -188,7 +188,7 @@ internal sealed class TrayIconForm : Form
             this.log.Debug(ResourceStrings.GetString(-1386164607));
 
             clickTimer.Stop();
-            this.session.Activate();
+            this.session.ShowMainForm();
         };
         // 
         // trayMenu
@@ -213,7 +213,7 @@ internal sealed class TrayIconForm : Form
         this.showMenuItem.Text = ResourceStrings.GetString(-1386164483);
         this.showMenuItem.Click += (sender, e) =>
         {
-            this.session.ShowMainWindow(null);
+            this.session.ShowMainForm();
         };
         // 
         // openMenuItem

@@ -159,7 +159,7 @@ namespace QuickJump
 
       if (entryStore != null)
       {
-        entryStore.__na4b5df44b83ffec020109633();
+        entryStore.Flush();
       }
     }
     internal void OnActivationRequested(object sender, HotKeyRegistry.af args)

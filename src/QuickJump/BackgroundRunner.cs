@@ -49,6 +49,10 @@ namespace QuickJump
         LogConfig.LogError(source, operation, ex);
       }
     }
+    internal static void alp(Action action, string source, string operation)
+    {
+      System.Threading.ThreadPool.QueueUserWorkItem(state => RunLogged(action, source, operation));
+    }
     internal static T GetLogged<T>(Func<T> func, T fallback, string source, string operation)
     {
       T rv = default;
@@ -73,22 +77,22 @@ namespace QuickJump
       this.locationProvider = locationProvider;
     }
     [System.Runtime.CompilerServices.SpecialName]
-    public string ToolName()
+    public string Title()
     {
       return "OpenLocation";
     }
     [System.Runtime.CompilerServices.SpecialName]
-    public bool __n4c25ce8ccb189537f36afdde()
+    public bool CanOpen()
     {
       return true;
     }
     [System.Runtime.CompilerServices.SpecialName]
-    public bool __nbcedd819cf1b01f5de85e97c()
+    public bool IsAvailable()
     {
       // Usable only while the provider returns a non-blank location.
       return !string.IsNullOrWhiteSpace(GetLocation());
     }
-    public void RunTarget(string setting)
+    public void OpenPath(string setting)
     {
       OpenLocation(setting);
     }

@@ -26,6 +26,26 @@ namespace QuickJump
             return dpiHelper;
         }
 
+        /// <summary>
+        /// Bounds as "x, y, width, height"; an empty text or bounds off every screen leave the
+        /// form where it is.
+        /// </summary>
+        internal void SetPlacement(string placement)
+        {
+            if (string.IsNullOrEmpty(placement))
+                return;
+            Rectangle bounds = (Rectangle)new RectangleConverter().ConvertFromInvariantString(placement);
+            if (!SystemHelper.IsVisibleOnScreen(bounds.Location, bounds.Size))
+                return;
+            StartPosition = FormStartPosition.Manual;
+            Bounds = bounds;
+        }
+
+        internal string GetPlacement()
+        {
+            return new RectangleConverter().ConvertToInvariantString(WindowState == FormWindowState.Normal ? Bounds : RestoreBounds);
+        }
+
         protected override void Dispose(bool disposing)
         {
             if (disposing && components != null)

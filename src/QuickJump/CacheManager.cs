@@ -30,7 +30,7 @@ namespace QuickJump
 
             // Paths are lowercased so entries differing only by case count as one.
             var lc = path.ToLowerInvariant();
-            BackgroundRunner.Try(() => _vocab.DictAdd(lc, action), "FileSorder", "FailedToAddHistoryFile");
+            BackgroundRunner.RunLogged(() => _vocab.InsertRecord(lc, action), "FileSorder", "FailedToAddHistoryFile");
         }
 
         /// <summary>
@@ -53,7 +53,7 @@ namespace QuickJump
                 var transducer = new Dictionary<string, int>();
 
                 var swScore = Stopwatch.StartNew();
-                _vocab.GetVocabularyScore(token.ToLowerInvariant(), ref transducer);
+                _vocab.LoadCounts(token.ToLowerInvariant(), ref transducer);
                 swScore.Stop();
 
                 var swSort = Stopwatch.StartNew();
@@ -84,7 +84,7 @@ namespace QuickJump
         private bool TryGetVocabulary()
         {
             if (_vocab == null)
-                _vocab = CacheStore.Load();
+                _vocab = CacheStore.Open2();
             return _vocab != null;
         }
 

@@ -12,6 +12,11 @@ namespace QuickJump
         private readonly ILog _log = log4net.LogManager.GetLogger("DriveReadyCache");
         private readonly Dictionary<string, bool> _driveReadyCache = new Dictionary<string, bool>();
 
+        internal bool IsDriveReady(string path)
+        {
+            return new DirectoryProbe { path = path, checker = this }.CheckDirectoryExists();
+        }
+
         private sealed class DirectoryProbe
         {
             public string path;

@@ -45,7 +45,7 @@ namespace QuickJump
                 DisposeAll(_watchers);
                 WatchEntry[] entries = _config.GetEntries();
                 // Entries whose folder is missing give a null watcher, which DisposeAll skips.
-                _watchers = entries.Select(entry => CreateWatcher(entry.path)).ToArray();
+                _watchers = entries.Select(entry => new WatcherFactory { path = entry.path, owner = this }.Create()).ToArray();
             }
         }
 
@@ -68,7 +68,7 @@ namespace QuickJump
 
         private void OnChanged(object sender, FileSystemEventArgs args)
         {
-            BackgroundRunner.Try(() =>
+            BackgroundRunner.RunLogged(() =>
             {
                 _log.DebugFormat("Folder changed: {0} ({1})", args.FullPath, args.ChangeType);
             }, "FolderWatcher", "FailedToHandleChange");
@@ -76,7 +76,7 @@ namespace QuickJump
 
         private void OnCreated(object sender, FileSystemEventArgs args)
         {
-            BackgroundRunner.Try(() =>
+            BackgroundRunner.RunLogged(() =>
             {
                 _log.DebugFormat("Folder created: {0} ({1})", args.FullPath, args.ChangeType);
                 HandleFolderAdded(args.FullPath);
@@ -85,7 +85,7 @@ namespace QuickJump
 
         private void OnDeleted(object sender, FileSystemEventArgs args)
         {
-            BackgroundRunner.Try(() =>
+            BackgroundRunner.RunLogged(() =>
             {
                 _log.DebugFormat("Folder deleted: {0} ({1})", args.FullPath, args.ChangeType);
                 HandleFolderRemoved(args.FullPath);
@@ -94,7 +94,7 @@ namespace QuickJump
 
         private void OnRenamed(object sender, RenamedEventArgs args)
         {
-            BackgroundRunner.Try(() =>
+            BackgroundRunner.RunLogged(() =>
             {
                 _log.DebugFormat("Folder renamed: {0} -> {1}", args.OldFullPath, args.FullPath);
                 // A rename is handled as removing the old path then adding the new one, so the new
@@ -106,7 +106,7 @@ namespace QuickJump
 
         private void OnError(object sender, ErrorEventArgs args)
         {
-            BackgroundRunner.Try(() =>
+            BackgroundRunner.RunLogged(() =>
             {
                 _log.ErrorFormat("Watcher error: {0} {1}", args.ToString(), args.GetException().ToString());
             }, "FolderWatcher", "FailedToHandleError");
@@ -118,14 +118,14 @@ namespace QuickJump
             bool watched = _config.IsWatched(path);
             if (watched)
             {
-                _sink.FolderAdded(path);
+                _sink.FileOpened(path);
             }
             _log.DebugFormat("Folder {0} watched: {1}", path, watched);
         }
 
         private void HandleFolderRemoved(string path)
         {
-            _sink.FolderRemoved(path);
+            _sink.RemoveEntry(path);
         }
 
         private void OnConfigChanged(object sender, EventArgs args)
@@ -145,7 +145,7 @@ namespace QuickJump
 
                 // Only directory names are reported, including those in subfolders; the 64 KB
                 // buffer lowers the chance of overflow errors during bursts of changes.
-                var watcher = new FileSystemWatcher(path, @"\\")
+                var watcher = new FileSystemWatcher(path, "*")
                 {
                     NotifyFilter = NotifyFilters.DirectoryName,
                     IncludeSubdirectories = true,

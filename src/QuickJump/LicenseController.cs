@@ -16,6 +16,22 @@ namespace QuickJump
         private readonly TilClient _client;
         private readonly log4net.ILog _log;
 
+        internal LicenseController(TilClient client, log4net.ILog log)
+        {
+            _client = client;
+            _log = log;
+        }
+
+        public bool HasChildNamed(string name)
+        {
+            return Log(new KeyPrechecker { owner = this, key = name }.PrecheckKey, "PrecheckKey");
+        }
+
+        public InstallResult Resolve(string source, string name)
+        {
+            return Log(new KeyInstaller { owner = this, key = name }.InstallKey, "InstallKey");
+        }
+
         /// <summary>
         /// Logs the given message along with diagnostics text.
         /// </summary>
@@ -48,24 +64,24 @@ namespace QuickJump
             return res;
         }
 
-        public string GetStatusMessage()
+        public string GetDescription()
         {
             return string.Empty;
         }
 
-        private bool CheckStartup()
+        public bool Initialize()
         {
             // A null trait list is cast to pick the List overload among the StartupCheck
             // overloads.
             return _client.StartupCheck((List<SystemTrait>)null);
         }
 
-        private bool IsLicensed()
+        public bool IsLeaf()
         {
             return _client.IsLicensed();
         }
 
-        private string GetLicenseInfo()
+        public string GetDisplayName()
         {
             return _client.GetLicenseInfo(false);
         }
@@ -75,7 +91,7 @@ namespace QuickJump
             return _client.ReleaseKey();
         }
 
-        private uint GetEvalDaysLeft()
+        public uint GetId()
         {
             return _client.GetEvalDaysLeft();
         }

@@ -81,6 +81,11 @@ namespace QuickJump
             return value.ToUpperInvariant();
         }
 
+        internal static string GetLongFileName(string path)
+        {
+            return Path.GetFullPath(path);
+        }
+
         /// <summary>
         /// Removes at most one trailing separator, so "C:\" becomes "C:". The alternate separator
         /// '/' is left in place.

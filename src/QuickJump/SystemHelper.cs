@@ -74,7 +74,7 @@ namespace QuickJump
 
         internal static void OpenTarget(string path)
         {
-            BackgroundRunner.Try(() =>
+            BackgroundRunner.RunLogged(() =>
             {
                 // Process.Start hands the path to the shell, so folders and documents open in
                 // their associated program.

@@ -1,0 +1,114 @@
+using System;
+using System.Collections.Generic;
+
+namespace QuickJump
+{
+    internal interface CacheBase
+    {
+        bool HasChildNamed(string name);
+        uint GetId();
+        string GetDisplayName();
+        string GetDescription();
+        bool IsLeaf();
+        bool Initialize();
+        InstallResult Resolve(string source, string name);
+    }
+
+    internal sealed class InstallResult
+    {
+        internal readonly bool Success;
+        internal readonly string Message;
+
+        internal InstallResult(bool success, string message)
+        {
+            Success = success;
+            Message = message;
+        }
+    }
+
+    /// <summary>
+    /// A way to open a folder, as listed in the options dialog.
+    /// </summary>
+    internal interface NamedItem
+    {
+        string Title();
+        bool CanOpen();
+        bool IsAvailable();
+        void OpenPath(string path);
+    }
+
+    internal interface ConfigStore
+    {
+        FixedSizeItems Fetch();
+        void Store(FixedSizeItems items);
+    }
+
+    internal interface ISettingsSource : IDisposable
+    {
+        bool IsCompactMode();
+        string[] ExcludedNames();
+        string[] IncludedNames();
+        string DefaultLabel();
+        bool IsHidden();
+        bool IsLocked();
+        bool IsPinned();
+        int ReadCount(int defaultValue);
+        Launcher BuildOptions();
+        string ReadLabelById(uint id);
+    }
+
+    internal interface WatchEventSink
+    {
+        void FileOpened(string path);
+        void RemoveEntry(string path);
+    }
+
+    internal interface ISupport
+    {
+        ResultBatch FindEntries(string searchText);
+    }
+
+    internal interface IStringSource
+    {
+        int Count { get; }
+        IEnumerable<string> GetItemsFrom(int startIndex);
+    }
+
+    internal interface IMigrationSource
+    {
+        int __n8ec73b5e35de2f3990ca1de4();
+        IEnumerable<string> __na2df81e5340fdbd4d1b4c2e4(int fromVersion);
+    }
+
+    internal abstract class PageRecord
+    {
+        public abstract bool IsLocked();
+        public abstract string GetDescription();
+    }
+
+    /// <summary>
+    /// The two values that replace the placeholders of a favourite; the second is also the folder
+    /// the command starts in.
+    /// </summary>
+    internal sealed class PathFormat
+    {
+        private readonly string first;
+        private readonly string second;
+
+        internal PathFormat(string first, string second)
+        {
+            this.first = first;
+            this.second = second;
+        }
+
+        internal string auv()
+        {
+            return first;
+        }
+
+        internal string aux()
+        {
+            return second;
+        }
+    }
+}

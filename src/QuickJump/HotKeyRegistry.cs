@@ -1,0 +1,119 @@
+using System;
+using System.Windows.Forms;
+
+namespace QuickJump
+{
+    /// <summary>
+    /// A message-only window that owns the global hotkeys and raises an event on WM_HOTKEY.
+    /// </summary>
+    internal sealed class HotKeyRegistry : NativeWindow
+    {
+        private const int WM_HOTKEY = 0x0312;
+        private EventHandler<af> activated;
+
+        internal sealed class af : EventArgs
+        {
+            internal readonly int Id;
+
+            internal af(int id)
+            {
+                Id = id;
+            }
+        }
+
+        internal HotKeyRegistry()
+        {
+            CreateHandle(new CreateParams { Caption = string.Empty });
+        }
+
+        internal void nm(EventHandler<af> handler)
+        {
+            activated += handler;
+        }
+
+        internal bool no(int id, Launcher hotKey)
+        {
+            // MOD_ALT 1, MOD_CONTROL 2, MOD_SHIFT 4, MOD_WIN 8; a letter's virtual key is its upper
+            // case character.
+            uint modifiers = (hotKey.oo() ? 1u : 0u) | (hotKey.oq() ? 2u : 0u) | (hotKey.ot() ? 4u : 0u) | (hotKey.ov() ? 8u : 0u);
+            return Win32Wrapper.RegisterHotKey(Handle, id, modifiers, hotKey.ox()[0]);
+        }
+
+        internal void np(int id)
+        {
+            Win32Wrapper.UnregisterHotKey(Handle, id);
+        }
+
+        internal static string nq(Launcher hotKey)
+        {
+            string text = string.Empty;
+            if (hotKey.oq()) text += "Ctrl+";
+            if (hotKey.oo()) text += "Alt+";
+            if (hotKey.ot()) text += "Shift+";
+            if (hotKey.ov()) text += "Win+";
+            return text + hotKey.ox();
+        }
+
+        protected override void WndProc(ref Message m)
+        {
+            if (m.Msg == WM_HOTKEY && activated != null)
+                activated(this, new af(m.WParam.ToInt32()));
+            base.WndProc(ref m);
+        }
+    }
+
+    /// <summary>
+    /// A hotkey: one letter key with its modifiers.
+    /// </summary>
+    internal sealed class Launcher
+    {
+        private readonly string key;
+        private readonly bool alt, ctrl, shift, win;
+
+        internal static readonly Launcher om = new Launcher("Q", false, true, true, false);
+
+        private Launcher(string key, bool alt, bool ctrl, bool shift, bool win)
+        {
+            this.key = key;
+            this.alt = alt;
+            this.ctrl = ctrl;
+            this.shift = shift;
+            this.win = win;
+        }
+
+        /// <summary>
+        /// Returns the fallback when the key is not one ASCII letter.
+        /// </summary>
+        internal static Launcher oz(string key, bool alt, bool ctrl, bool shift, bool win, Launcher fallback)
+        {
+            if (key == null || key.Length != 1 || !(('A' <= key[0] && key[0] <= 'Z') || ('a' <= key[0] && key[0] <= 'z')))
+                return fallback;
+            return new Launcher(key.ToUpperInvariant(), alt, ctrl, shift, win);
+        }
+
+        internal bool oo()
+        {
+            return alt;
+        }
+
+        internal bool oq()
+        {
+            return ctrl;
+        }
+
+        internal bool ot()
+        {
+            return shift;
+        }
+
+        internal bool ov()
+        {
+            return win;
+        }
+
+        internal string ox()
+        {
+            return key;
+        }
+    }
+}
