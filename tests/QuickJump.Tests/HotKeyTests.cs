@@ -1,0 +1,59 @@
+using System;
+using System.Reflection;
+using System.Windows.Forms;
+using Microsoft.Win32;
+using QuickJump;
+using Xunit;
+
+public class HotKeyTests
+{
+    [Fact]
+    public void WmHotKeyOnTheRegistryWindowOpensTheLookupWindow()
+    {
+        AppSession session = Ui.Start();
+        try
+        {
+            bool opened = false;
+            Ui.When<FavoritesForm>(form => { opened = true; form.Close(); });
+            var registry = Ui.Field<HotKeyRegistry>(session, "hotKeyRegistry");
+            Type xplat = typeof(Form).Assembly.GetType("System.Windows.Forms.XplatUI");
+            Type msg = typeof(Form).Assembly.GetType("System.Windows.Forms.Msg");
+            xplat.GetMethod("SendMessage", Ui.Any, null, new[] { typeof(IntPtr), msg, typeof(IntPtr), typeof(IntPtr) }, null)
+                .Invoke(null, new object[] { registry.Handle, Enum.ToObject(msg, 0x0312), (IntPtr)1, IntPtr.Zero });
+            Assert.True(opened);
+        }
+        finally
+        {
+            session.Stop();
+        }
+    }
+
+    [Fact]
+    public void AHotKeyNeedsOneLetterAndNamesItsModifiers()
+    {
+        Assert.Null(Launcher.oz("1", false, true, false, false, null));
+        Assert.Same(Launcher.om, Launcher.oz("", false, true, false, false, Launcher.om));
+        Assert.Equal("Ctrl+Alt+K", HotKeyRegistry.nq(Launcher.oz("k", true, true, false, false, null)));
+    }
+
+    [Fact]
+    public void APolicyHotKeyMakesTheOptionsHotKeyReadOnly()
+    {
+        string policy = AppHost.amq().amx();
+        using (RegistryKey key = Registry.CurrentUser.CreateSubKey(policy))
+            key.SetValue(ResourceStrings.ars(-1386165502), "J");
+        AppSession session = Ui.Start();
+        try
+        {
+            bool enabled = true;
+            Ui.When<OptionsForm>(form => { enabled = Ui.Field<TextBox>(form, "m_text_StartOnUserKey").Enabled; form.Close(); });
+            session.ShowTroubleshooting(null);
+            Assert.False(enabled);
+        }
+        finally
+        {
+            session.Stop();
+            Registry.CurrentUser.DeleteSubKeyTree(policy);
+        }
+    }
+}
