@@ -7,4 +7,4 @@ dotnet build tests/QuickJump.Tests
 export NUGET_PACKAGES="${NUGET_PACKAGES:-$HOME/.nuget/packages}"
 HOME="$(mktemp -d)"
 export HOME XDG_DATA_HOME="$HOME/.local/share"
-xvfb-run -a dotnet test tests/QuickJump.Tests --no-build "$@"
+timeout 1200 xvfb-run -a dotnet test tests/QuickJump.Tests --no-build "$@"

@@ -11,6 +11,17 @@ namespace QuickJump.Properties
             get { return defaultInstance; }
         }
 
+        /// <summary>
+        /// Mono writes a string setting that still holds its default as empty, so every setting
+        /// is set to its value before the save.
+        /// </summary>
+        public override void Save()
+        {
+            foreach (SettingsProperty property in Properties)
+                this[property.Name] = this[property.Name];
+            base.Save();
+        }
+
         [UserScopedSetting]
         [DefaultSettingValue("True")]
         public bool RunOnStartup
