@@ -39,7 +39,7 @@ public class HotKeyTests
     [Fact]
     public void APolicyHotKeyMakesTheOptionsHotKeyReadOnly()
     {
-        string policy = AppHost.amq().amx();
+        string policy = Ui.PolicyKey;
         using (RegistryKey key = Registry.CurrentUser.CreateSubKey(policy))
             key.SetValue(ResourceStrings.ars(-1386165502), "J");
         AppSession session = Ui.Start();

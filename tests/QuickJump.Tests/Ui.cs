@@ -20,6 +20,7 @@ internal static class Ui
     internal const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
     internal static readonly string Product = ResourceStrings.ars(-1386163250);
     internal static readonly string Company = ResourceStrings.ars(-1386154917);
+    internal static string PolicyKey => AppHost.amq().amx();
     internal static readonly string Data = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), Company);
 
     static Ui()
@@ -65,7 +66,7 @@ internal static class Ui
     {
         When<Form>(form =>
         {
-            form.Controls.OfType<ComboBox>().First().Text = path;
+            form.Controls.OfType<ComboBox>().First(box => box.GetType() == typeof(ComboBox) && box.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
             form.Controls.OfType<Button>().First(b => b.Text == "Save" || b.Text == "Open").PerformClick();
         }, form => form.GetType().Name == "DialogForm");
     }
