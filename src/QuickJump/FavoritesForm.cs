@@ -7,6 +7,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using QuickJump.Properties;
 
 namespace QuickJump
 {
@@ -142,7 +143,9 @@ namespace QuickJump
             }
             try
             {
-                OpenerCatalog.Instance.GetSelectedOpener().OpenPath(candidate.pd());
+                // The opener saved in the options, or the default when it is unknown or not usable.
+                NamedItem opener = OpenerCatalog.Instance.GetOpeners().FirstOrDefault(item => item.Title() == Settings.Default.FolderOpenerName && item.IsAvailable());
+                (opener ?? OpenerCatalog.Instance.GetDefaultOpener()).OpenPath(candidate.pd());
             }
             catch (Exception ex)
             {

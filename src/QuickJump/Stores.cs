@@ -123,14 +123,6 @@ namespace QuickJump
         {
             return customOpener;
         }
-
-        /// <summary>
-        /// The opener saved in the options, or the default when it is unknown or not usable.
-        /// </summary>
-        internal NamedItem GetSelectedOpener()
-        {
-            return GetOpeners().FirstOrDefault(opener => opener.Title() == Settings.Default.FolderOpenerName && opener.IsAvailable()) ?? defaultOpener;
-        }
     }
 
     internal sealed class LookupSettings

@@ -109,4 +109,28 @@ public class StartTests
             session.Stop();
         }
     }
+
+    [Fact]
+    public void TheTrayMenuOpensTheLookupTheFavouritesAndTheExportAndExitEndsTheLoop()
+    {
+        AppSession session = Ui.Start();
+        var tray = new TrayIconForm(session);
+        var seen = new System.Collections.Generic.List<string>();
+        var timer = new Timer { Interval = 50 };
+        timer.Tick += (sender, e) =>
+        {
+            timer.Dispose();
+            Ui.When<Form>(form => { seen.Add(form.GetType().Name); form.Close(); }, form => form != tray);
+            Ui.Field<ToolStripMenuItem>(tray, "showMenuItem").PerformClick();
+            Ui.When<Form>(form => { seen.Add(form.GetType().Name); form.Close(); }, form => form != tray);
+            Ui.Field<ToolStripMenuItem>(tray, "openMenuItem").PerformClick();
+            Ui.When<Form>(form => { seen.Add(form.GetType().Name); form.Close(); }, form => form != tray);
+            Ui.Field<ToolStripMenuItem>(tray, "settingsMenuItem").PerformClick();
+            Ui.Field<ToolStripMenuItem>(tray, "exitMenuItem").PerformClick();
+        };
+        timer.Start();
+        Application.Run(tray);
+        session.Stop();
+        Assert.Equal(new[] { "FavoritesForm", "PathListDialog", "DialogForm" }, seen);
+    }
 }
