@@ -81,7 +81,9 @@ internal sealed class TrayIconForm : Form
         object sender,
         EventArgs e)
     {
-        // ExitThread ends the message loop of this thread.
+        // ExitThread ends the message loop of this thread. The icon is hidden first: under Mono a
+        // tray icon still shown at exit is removed by its finalizer, which hangs the process.
+        notifyIcon.Visible = false;
         Close();
         Application.ExitThread();
     }
