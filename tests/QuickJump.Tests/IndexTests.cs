@@ -89,4 +89,18 @@ public class IndexTests
 
         Assert.Equal(new[] { "one" }, Names(new EntryStore(Watch(first))));
     }
+
+    [Fact]
+    public void SearchPrefixesLimitToNamesOrExcludeMatches()
+    {
+        string root = Ui.NewFolder("alp/inner", "other/alps");
+        WatchConfig config = Watch(root);
+        var store = new EntryStore(config);
+        new PollingScheduler(config, store, 5000, 60000, false).Poll();
+        Func<string, string[]> find = query => store.FindEntries(query).GetEntries().Select(c => c.pf()).ToArray();
+
+        Assert.Equal(new[] { "alp", "alps", "inner" }, find("alp"));
+        Assert.Equal(new[] { "alp", "alps" }, find(ResourceStrings.ars(-1386159686) + ":alp"));
+        Assert.Equal(new[] { "other" }, find("o " + ResourceStrings.ars(-1386159697) + ":alp"));
+    }
 }

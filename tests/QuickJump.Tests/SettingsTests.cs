@@ -157,6 +157,18 @@ public class SettingsTests
     }
 
     [Fact]
+    public void AnImportFileWithoutItsElementsKeepsTheDefaults()
+    {
+        string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xml");
+        File.WriteAllText(file, "<" + ResourceStrings.ars(-1386157574) + " />");
+        Preferences preferences = SettingsXml.Load(file);
+        Assert.Same(Launcher.om, preferences.Project);
+        Assert.Empty(preferences.Records);
+        Assert.All(preferences.Options.GetItems(), item => Assert.Same(Item.Empty, item));
+        Assert.True(preferences.IsEnabled);
+    }
+
+    [Fact]
     public void TheWelcomeDialogOpensFolderLocationsAndCanBeKeptAway()
     {
         AppSession session = Ui.Start();

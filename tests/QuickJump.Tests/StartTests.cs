@@ -41,6 +41,14 @@ public class StartTests
     }
 
     [Fact]
+    public void SwitchesMatchWholeAndIgnoringCase()
+    {
+        var flags = new OptionFlags(new[] { ResourceStrings.GetString(-1386152460).ToLowerInvariant(), ResourceStrings.GetString(-1386152701) + "x" });
+        Assert.True(flags.IsOptionOne());
+        Assert.False(flags.IsOptionFour());
+    }
+
+    [Fact]
     public void OptionOneRegistersRunAtStartupAndExits()
     {
         CreateRunKey();
