@@ -13,12 +13,6 @@ namespace QuickJump
 
         internal sealed class af : EventArgs
         {
-            internal readonly int Id;
-
-            internal af(int id)
-            {
-                Id = id;
-            }
         }
 
         internal HotKeyRegistry()
@@ -57,7 +51,7 @@ namespace QuickJump
         protected override void WndProc(ref Message m)
         {
             if (m.Msg == WM_HOTKEY && activated != null)
-                activated(this, new af(m.WParam.ToInt32()));
+                activated(this, new af());
             base.WndProc(ref m);
         }
     }
