@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Drawing;
+using System.Linq;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using log4net;
@@ -81,6 +82,30 @@ internal sealed class TrayIconForm : Form
         object sender,
         EventArgs e)
     {
+        // Under Mono, ExitThread inside a dialog's modal loop ends that loop only and the tray form's
+        // loop runs on: the open dialogs are closed one by one, the innermost first, and Exit runs
+        // once their loops have ended.
+        var dialogs = Application.OpenForms.Cast<Form>().Where(form => form.Modal).ToArray();
+        if (dialogs.Length > 0)
+        {
+            var wait = new Timer(components) { Interval = 50 };
+            wait.Tick += (timer, args) =>
+            {
+                Form dialog = dialogs.LastOrDefault(form => form.Modal);
+                if (dialog == null)
+                {
+                    wait.Dispose();
+                    ExitMenuItem_Click(sender, e);
+                }
+                else if (dialog.Visible)
+                {
+                    dialog.Close();
+                }
+            };
+            wait.Start();
+            return;
+        }
+
         // ExitThread ends the message loop of this thread. The icon is hidden first: under Mono a
         // tray icon still shown at exit is removed by its finalizer, which hangs the process.
         notifyIcon.Visible = false;

@@ -119,26 +119,42 @@ public class StartTests
     }
 
     [Fact]
-    public void TheTrayMenuOpensTheLookupTheFavouritesAndTheExportAndExitEndsTheLoop()
+    public void TheTrayMenuOpensTheFavouritesTheExportAndTheLookupAndExitWithDialogsOpenEndsTheLoop()
     {
         AppSession session = Ui.Start();
         var tray = new TrayIconForm(session);
         var seen = new System.Collections.Generic.List<string>();
         var timer = new Timer { Interval = 50 };
+        // While Exit leaves the tray loop running, the guard ends the test with a failure.
+        var guard = new Timer { Interval = 15000 };
+        guard.Tick += (sender, e) => throw new TimeoutException("Exit left the tray loop running");
         timer.Tick += (sender, e) =>
         {
             timer.Dispose();
             Ui.When<Form>(form => { seen.Add(form.GetType().Name); form.Close(); }, form => form != tray);
-            Ui.Field<ToolStripMenuItem>(tray, "showMenuItem").PerformClick();
-            Ui.When<Form>(form => { seen.Add(form.GetType().Name); form.Close(); }, form => form != tray);
             Ui.Field<ToolStripMenuItem>(tray, "openMenuItem").PerformClick();
             Ui.When<Form>(form => { seen.Add(form.GetType().Name); form.Close(); }, form => form != tray);
             Ui.Field<ToolStripMenuItem>(tray, "settingsMenuItem").PerformClick();
-            Ui.Field<ToolStripMenuItem>(tray, "exitMenuItem").PerformClick();
+            // Exit is chosen while the options dialog from the lookup's menu is open over the lookup.
+            Ui.When<FavoritesForm>(lookup =>
+            {
+                seen.Add(lookup.GetType().Name);
+                Ui.When<OptionsForm>(options => { seen.Add(options.GetType().Name); Ui.Field<ToolStripMenuItem>(tray, "exitMenuItem").PerformClick(); });
+                Ui.Field<ContextMenuStrip>(lookup, "lookupMenu").Items[1].PerformClick();
+            });
+            Ui.Field<ToolStripMenuItem>(tray, "showMenuItem").PerformClick();
         };
         timer.Start();
-        Application.Run(tray);
+        guard.Start();
+        try
+        {
+            Application.Run(tray);
+        }
+        finally
+        {
+            guard.Dispose();
+        }
         session.Stop();
-        Assert.Equal(new[] { "FavoritesForm", "PathListDialog", "DialogForm" }, seen);
+        Assert.Equal(new[] { "PathListDialog", "DialogForm", "FavoritesForm", "OptionsForm" }, seen);
     }
 }
