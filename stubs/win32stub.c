@@ -8,6 +8,7 @@
 #include <X11/Xlib.h>
 #include <ctype.h>
 #include <errno.h>
+#include <poll.h>
 #include <pthread.h>
 #include <stdint.h>
 #include <stdlib.h>
@@ -53,16 +54,23 @@ static void post_hotkey(HOTKEY *hotkey)
     XFlush(display);
 }
 
+/* The thread reads from the display only while it holds the lock, which RegisterHotKey holds around
+   the grab and its XSync: a BadAccess answer is then read by the registering thread while
+   on_grab_error is set, never by this thread with Mono's handler in place. */
 static void *watch_keyboard(void *unused)
 {
     for (;;) {
-        XEvent event;
-        XNextEvent(display, &event);
-        if (event.type != KeyPress) continue;
+        struct pollfd ready = { ConnectionNumber(display), POLLIN, 0 };
+        poll(&ready, 1, -1);
         pthread_mutex_lock(&lock);
-        for (int i = 0; i < hotkey_count; i++)
-            if (hotkeys[i].keycode == event.xkey.keycode && hotkeys[i].mask == (event.xkey.state & HOTKEY_MASKS))
-                post_hotkey(&hotkeys[i]);
+        while (XPending(display)) {
+            XEvent event;
+            XNextEvent(display, &event);
+            if (event.type != KeyPress) continue;
+            for (int i = 0; i < hotkey_count; i++)
+                if (hotkeys[i].keycode == event.xkey.keycode && hotkeys[i].mask == (event.xkey.state & HOTKEY_MASKS))
+                    post_hotkey(&hotkeys[i]);
+        }
         pthread_mutex_unlock(&lock);
     }
     return NULL;
