@@ -111,7 +111,7 @@ static class ParallelMatcher {
 			if ( IndexOf( item.pf(), name, 0, 1 ) == 0 ) {
 				return item.pf().Length != 1 ? MatchRank.Prefix : MatchRank.Exact;
 			}
-			if ( CultureInfo.InvariantCulture.CompareInfo.IndexOf( item.pd(), name, 0, 1, CompareOptions.IgnoreCase ) != 0 ) {
+			if ( IndexOf( item.pd(), name, 0, 1 ) != 0 ) {
 				return MatchRank.None;
 			}
 			return MatchRank.Other;

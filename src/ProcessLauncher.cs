@@ -26,6 +26,6 @@ internal sealed class ProcessLauncher : NamedItem
 
 		// Process.Start with a path uses the shell on .NET Framework, so a document opens in its
 		// associated program. A failure to start throws to the caller.
-		Process.Start(path);
+		Process.Start(path)?.Dispose();
 	}
 }

@@ -52,6 +52,7 @@ internal sealed class SearchRanker
 		for (int i = 0; i < 7; i++)
 		{
 			list.AddRange(this.buckets[i]);
+			this.buckets[i].Clear();
 		}
 		return list;
 	}
@@ -160,7 +161,7 @@ internal sealed class SearchRanker
 				else
 				{
 					// Only the first character of the text is compared here.
-					bool flag5 = compareInfo.IndexOf(candidate.pd(), term, 0, 1, CompareOptions.IgnoreCase) == 0;
+					bool flag5 = compareInfo.IndexOf(candidate.pd(), term, 0, 1, CompareOptions.IgnoreNonSpace | CompareOptions.IgnoreCase) == 0;
 					if (flag5)
 					{
 						return MatchLevel.TextContains;

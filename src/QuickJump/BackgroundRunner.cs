@@ -117,7 +117,7 @@ namespace QuickJump
       {
         Arguments = string.Format(CultureInfo.InvariantCulture, "/c start \"\" /d \"{0}\" {1}", location, command),
         WindowStyle = ProcessWindowStyle.Hidden
-      });
+      })?.Dispose();
     }
     private string GetLocation()
     {

@@ -177,7 +177,7 @@ namespace QuickJump
             path = AppendTrailingSeparator(path);
             try
             {
-                Process.Start(path);
+                Process.Start(path)?.Dispose();
             }
             catch (Exception ex)
             {
@@ -199,7 +199,7 @@ namespace QuickJump
             try
             {
                 Process.Start(Win32Wrapper.bkr() ? ResourceStrings.ars(-1386163220) : ResourceStrings.ars(-1386163202),
-                    string.Format(CultureInfo.InvariantCulture, ResourceStrings.ars(-1386163447), path));
+                    string.Format(CultureInfo.InvariantCulture, ResourceStrings.ars(-1386163447), path))?.Dispose();
             }
             catch (Exception ex)
             {

@@ -15,12 +15,13 @@ namespace QuickJump
         {
             using (IDbTransaction transaction = connection.BeginTransaction(IsolationLevel.Serializable))
             {
-                int currentVersion = GetSchemaVersion(connection);
+                int currentVersion = GetSchemaVersion(connection, transaction);
                 if (currentVersion >= source.__n8ec73b5e35de2f3990ca1de4())
                     return;
 
                 using (IDbCommand command = connection.CreateCommand())
                 {
+                    command.Transaction = transaction;
                     foreach (string sql in source.__na2df81e5340fdbd4d1b4c2e4(currentVersion))
                     {
                         command.CommandText = sql;
@@ -29,7 +30,7 @@ namespace QuickJump
 
                     // The version is written inside the same transaction, so a failed statement
                     // leaves the old version in place.
-                    SetSchemaVersion(connection, source.__n8ec73b5e35de2f3990ca1de4());
+                    SetSchemaVersion(connection, transaction, source.__n8ec73b5e35de2f3990ca1de4());
 
                     transaction.Commit();
                 }
@@ -40,12 +41,13 @@ namespace QuickJump
         /// Any error reading the version counts as 0, so every statement from the source is
         /// applied. A null result also converts to 0.
         /// </summary>
-        private static int GetSchemaVersion(IDbConnection connection)
+        private static int GetSchemaVersion(IDbConnection connection, IDbTransaction transaction)
         {
             try
             {
                 using (IDbCommand command = connection.CreateCommand())
                 {
+                    command.Transaction = transaction;
                     command.CommandText = ResourceStrings.ars(-1386178820);
                     object result = command.ExecuteScalar();
                     return Convert.ToInt32(result, CultureInfo.InvariantCulture);
@@ -57,10 +59,11 @@ namespace QuickJump
             }
         }
 
-        private static void SetSchemaVersion(IDbConnection connection, int version)
+        private static void SetSchemaVersion(IDbConnection connection, IDbTransaction transaction, int version)
         {
             using (IDbCommand command = connection.CreateCommand())
             {
+                command.Transaction = transaction;
                 command.CommandText = ResourceStrings.ars(-1386179065);
                 command.AddParameter(ResourceStrings.ars(-1386178682), version);
                 command.ExecuteNonQuery();

@@ -78,7 +78,7 @@ namespace QuickJump
             {
                 // Process.Start hands the path to the shell, so folders and documents open in
                 // their associated program.
-                Process.Start(path);
+                Process.Start(path)?.Dispose();
             }, ResourceStrings.FailedToUpdateRun, ResourceStrings.RegistryAcc);
         }
 

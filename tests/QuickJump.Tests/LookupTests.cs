@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -40,6 +41,16 @@ public class LookupTests
         {
             session.Stop();
         }
+    }
+
+    [Fact]
+    public void ARankerUsedForASecondSearchReturnsOnlyItsMatches()
+    {
+        var ranker = new SearchRanker();
+        var alpine = new Candidate("/data/alpine");
+        var beta = new Candidate("/data/beta");
+        ranker.SortByRank(new List<Candidate> { alpine, beta }, "alp");
+        Assert.Equal(new[] { beta }, ranker.SortByRank(new List<Candidate> { alpine, beta }, "bet"));
     }
 
     [Fact]
