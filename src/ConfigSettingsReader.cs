@@ -13,7 +13,7 @@ internal sealed class ConfigSettingsReader : ISettingsSource, IDisposable
 	/// <summary>
 	/// This reader creates the settings store and releases it in Dispose.
 	/// </summary>
-	private readonly RegistrySettings settings = new RegistrySettings(AppHost.amq().amx());
+	private readonly RegistrySettings settings = new RegistrySettings(AppHost.GetInstance().GetRegistryPath());
 
 	internal ConfigSettingsReader(ISettingsSource defaults)
 	{

@@ -13,8 +13,8 @@ internal sealed class DailyCounter {
     /// </summary>
     internal int CountDay() {
         System.DateTime today = System.DateTime.Now.Date;
-        if (Dates.bfh(StartDate)) StartDate = today;
-        if (Dates.bfh(LastDate)) LastDate = StartDate;
+        if (Dates.IsUnset(StartDate)) StartDate = today;
+        if (Dates.IsUnset(LastDate)) LastDate = StartDate;
         // Comparing by Date means several calls on one day add only 1; calls on three separate
         // days add 3.
         if (LastDate.Date != today) {

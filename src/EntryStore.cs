@@ -6,7 +6,7 @@ using System.IO;
 
 /// <summary>
 /// Keeps recently opened files in a list, which sets save order, and a dictionary keyed by
-/// Launcher2.GetFileKey for lookup. Both are replaced or changed only under _recentFilesLock, so
+/// PathHelper.GetFileKey for lookup. Both are replaced or changed only under _recentFilesLock, so
 /// they always hold the same entries.
 /// </summary>
 internal sealed class EntryStore : ISupport, WatchEventSink
@@ -52,7 +52,7 @@ internal sealed class EntryStore : ISupport, WatchEventSink
         {
             // Lookup goes by file key, not raw path, so paths giving the same key share one entry
             // and keep their first-seen position in the list.
-            var fileKey = Launcher2.ToUpperCase(filePath);
+            var fileKey = PathHelper.ToUpperCase(filePath);
             if (!_recentFilesLookup.ContainsKey(fileKey))
             {
                 var fileLine = new Candidate(filePath);
@@ -99,7 +99,7 @@ internal sealed class EntryStore : ISupport, WatchEventSink
     {
         lock (_recentFilesLock)
         {
-            var fileKey = Launcher2.ToUpperCase(filePath);
+            var fileKey = PathHelper.ToUpperCase(filePath);
             if (_recentFilesLookup.ContainsKey(fileKey))
             {
                 Candidate file = _recentFilesLookup[fileKey];
@@ -209,7 +209,7 @@ internal sealed class EntryStore : ISupport, WatchEventSink
             {
                 if (_watchConfig.IsSolutionFile(fileLine.GetFilePath()))
                 {
-                    string fileKey = Launcher2.ToUpperCase(fileLine.GetFilePath());
+                    string fileKey = PathHelper.ToUpperCase(fileLine.GetFilePath());
                     logsFilesToSave.Add(fileLine);
                     logsFilesToSaveLookup[fileKey] = fileLine;
                 }

@@ -13,7 +13,7 @@ sealed class FileStore : ConfigStore {
 	public void Store(FixedSizeItems data) {
 		// The save runs in the background, and the items are read when the call is made, not when
 		// the write happens.
-		BackgroundRunner.alp(() => FileIo.arg(filePath, data.GetItems()),
+		BackgroundRunner.RunInBackground(() => FileIo.WriteFile(filePath, data.GetItems()),
 			ResourceStrings.ars(-1386164069),
 			ResourceStrings.ars(-1386164042));
 	}
@@ -23,6 +23,6 @@ sealed class FileStore : ConfigStore {
 		if (!File.Exists(filePath)) {
 			return FixedSizeItems.Empty;
 		}
-		return new FixedSizeItems(FileIo.arf(filePath).ToArray());
+		return new FixedSizeItems(FileIo.ReadFile(filePath).ToArray());
 	}
 }

@@ -26,7 +26,7 @@ internal static class LogConfig
         logPath = filePath;
 
         // フォルダを作っておく
-        Launcher2.EnsureParentDirectory(filePath);
+        PathHelper.EnsureParentDirectory(filePath);
 
         // The folder is created first because the appender opens the file in ActivateOptions.
         log4net.Appender.RollingFileAppender fileApp = new log4net.Appender.RollingFileAppender();

@@ -13,7 +13,7 @@ internal static class LogFilePaths
         var dbPath = Path.Combine(paramObj.GetAppFolder(), dbFileName);
 
         // フォルダは作っておく
-        Launcher2.EnsureParentDirectory(dbPath);
+        PathHelper.EnsureParentDirectory(dbPath);
 
         return dbPath;
     }

@@ -139,7 +139,7 @@ partial class OptionsForm
         this.btn_OpenLogFolder.TabIndex = 2;
         this.btn_OpenLogFolder.Text = "Open log folder";
         this.btn_OpenLogFolder.UseVisualStyleBackColor = true;
-        this.btn_OpenLogFolder.Click += (sender, e) => Launcher2.OpenPath(System.IO.Path.GetDirectoryName(LogConfig.GetLogFile()), true, this);
+        this.btn_OpenLogFolder.Click += (sender, e) => PathHelper.OpenPath(System.IO.Path.GetDirectoryName(LogConfig.GetLogFile()), true, this);
         // 
         // m_check_TroubleshootingLog
         // 

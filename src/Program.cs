@@ -11,19 +11,19 @@ static class Program {
 	/// </summary>
 	[STAThread]
 	static void Main(String[] args) {
-		AppHost.ams( ResourceStrings.ars(-1386154917), ResourceStrings.ars(-1386163250) );
+		AppHost.Initialize( ResourceStrings.ars(-1386154917), ResourceStrings.ars(-1386163250) );
 		AssemblyResolver.RegisterResolver();
 
 		OptionFlags commandLineArguments = new OptionFlags(args);
 		// This option registers the program to run at startup and exits without starting the UI.
 		if ( commandLineArguments.IsOptionOne() ) {
-			SystemHelper.SetRunAtStartup( AppHost.amq().amu(), true );
+			SystemHelper.SetRunAtStartup( AppHost.GetInstance().GetProductName(), true );
 			return;
 		}
 		// The framework check is skipped for the option-three path, which exits further down
 		// before any UI is shown.
 		if ( !commandLineArguments.IsOptionThree() &&
-				 IsRequiredFrameworkMissing( AppHost.amq().amu() ) ) {
+				 IsRequiredFrameworkMissing( AppHost.GetInstance().GetProductName() ) ) {
 			return;
 		}
 		if ( commandLineArguments.IsOptionTwo() ) {
@@ -34,7 +34,7 @@ static class Program {
 		if ( commandLineArguments.IsOptionFour() ) {
 			Thread.Sleep( 750 );
 		}
-		LogConfig.ConfigureLogging( LogFilePaths.LogFilePath( AppHost.amq() ) );
+		LogConfig.ConfigureLogging( LogFilePaths.LogFilePath( AppHost.GetInstance() ) );
 		var log = log4net.LogManager.GetLogger( ResourceStrings.ars(-1386154935) );
 		var copyrightYear = ResourceStrings.ars(-1386154893);
 		log.InfoFormat(CultureInfo.InvariantCulture, ResourceStrings.ars(-1386154885),

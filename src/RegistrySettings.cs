@@ -73,10 +73,10 @@ internal sealed class RegistrySettings : System.IDisposable {
     /// returns null.
     /// </summary>
     internal string[] GetStringArray(string name, string parameter) {
-        string[] values = machineReader.jh(name, parameter);
+        string[] values = machineReader.GetStrings(name, parameter);
         if (values != null) return values;
 
-        values = userReader.jh(name, parameter);
+        values = userReader.GetStrings(name, parameter);
         return values;
     }
 

@@ -26,7 +26,7 @@ internal sealed class RegistryValueReader : System.IDisposable {
     /// <summary>
     /// Null when the key is missing; a missing value is parsed from defaultText.
     /// </summary>
-    internal string[] jh(string name, string defaultText) {
+    internal string[] GetStrings(string name, string defaultText) {
         if (key == null) return null;
 
         object value = key.GetValue(name, defaultText);

@@ -31,7 +31,7 @@ internal static class SettingsXml {
 
         XElement filters = root.Element(ResourceStrings.ars(-1386157783));
         Item[] filterRules = (filters != null)
-            ? filters.Elements().Select(FileIo.ari).ToArray()
+            ? filters.Elements().Select(FileIo.FromElement).ToArray()
             : null;
         if (filterRules == null) filterRules = Array.Empty<Item>();
         // The rule count is normalised to exactly 5 by FixedSizeItems, whatever the file holds.
@@ -53,7 +53,7 @@ internal static class SettingsXml {
         root.Add(ProfileToXml(preferences.Project));
         root.Add(new XElement(ResourceStrings.ars(-1386157812), preferences.Records.Select(BookmarkXml.ToElement)));
         root.Add(PairToXml(preferences.Workspace));
-        root.Add(new XElement(ResourceStrings.ars(-1386157783), preferences.Options.GetItems().Select(FileIo.arh)));
+        root.Add(new XElement(ResourceStrings.ars(-1386157783), preferences.Options.GetItems().Select(FileIo.ToElement)));
         root.Add(new XElement(ResourceStrings.ars(-1386165339), preferences.IsEnabled));
 
         // Overwrites the file at path; the root and element names must match those read in Load

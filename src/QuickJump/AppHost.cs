@@ -18,55 +18,45 @@ namespace QuickJump
             this.product = product;
         }
 
-        internal static void ams(string company, string product)
+        internal static void Initialize(string company, string product)
         {
             instance = new AppHost(company, product);
         }
 
-        internal static AppHost amq()
+        internal static AppHost GetInstance()
         {
             return instance;
         }
 
-        internal static AppHost GetInstance()
-        {
-            return amq();
-        }
-
-        internal string amu()
+        internal string GetProductName()
         {
             return product;
         }
 
-        internal string amx()
+        internal string GetRegistryPath()
         {
             return @"Software\" + company + @"\" + product;
         }
 
-        internal string anc(Environment.SpecialFolder folder, string name)
+        internal string GetCompanyFolder(Environment.SpecialFolder folder, string name)
         {
             return Path.Combine(Environment.GetFolderPath(folder), company, name);
         }
 
         internal string GetAppFolder()
         {
-            return anc(Environment.SpecialFolder.LocalApplicationData, product);
+            return GetCompanyFolder(Environment.SpecialFolder.LocalApplicationData, product);
         }
 
         /// <summary>
         /// A path for writing also gets its folder created.
         /// </summary>
-        internal string ana(string name, bool forWriting)
+        internal string GetFilePath(string name, bool forWriting)
         {
             string path = Path.Combine(GetAppFolder(), name);
             if (forWriting)
-                Launcher2.EnsureParentDirectory(path);
+                PathHelper.EnsureParentDirectory(path);
             return path;
-        }
-
-        internal string GetFilePath(string name, bool forWriting)
-        {
-            return ana(name, forWriting);
         }
 
         internal string GetUserName()
@@ -82,7 +72,7 @@ namespace QuickJump
             return (long)(later - earlier).TotalMilliseconds;
         }
 
-        internal static bool bfh(DateTime date)
+        internal static bool IsUnset(DateTime date)
         {
             return date == default(DateTime);
         }

@@ -67,7 +67,7 @@ namespace QuickJump
             fileName = configEx.Filename;
           }
         }
-        log.ErrorFormat("Settings are corrupted, reverting to defaults, application = {0}, settings file = {1}", AppHost.amq().amu(), fileName);
+        log.ErrorFormat("Settings are corrupted, reverting to defaults, application = {0}, settings file = {1}", AppHost.GetInstance().GetProductName(), fileName);
         // With no file name found, nothing is deleted but true is still returned.
         if (!string.IsNullOrEmpty(fileName))
         {
@@ -87,13 +87,13 @@ namespace QuickJump
       Settings settings = Settings.Default;
       // The startup registration is synced before the early exit below, so it matches the setting
       // even when this run ends there.
-      SystemHelper.SetRunAtStartup(AppHost.amq().amu(), settings.RunOnStartup);
+      SystemHelper.SetRunAtStartup(AppHost.GetInstance().GetProductName(), settings.RunOnStartup);
       if (flags.IsOptionTwo() && !settings.RunOnStartup)
       {
         return false;
       }
       LogConfig.SetDebugLogging(settings.TroubleshootingLog);
-      using (ConfigSettingsReader reader = new ConfigSettingsReader(NullSession.amm))
+      using (ConfigSettingsReader reader = new ConfigSettingsReader(NullSession.Instance))
       {
         authService = new AuthService(reader.DefaultLabel(), false);
       }
@@ -132,7 +132,7 @@ namespace QuickJump
       {
         Settings applicationSettings = Settings.Default;
         RegisterHotKey(GetLauncher(applicationSettings));
-        SystemHelper.SetRunAtStartup(AppHost.amq().amu(), applicationSettings.RunOnStartup);
+        SystemHelper.SetRunAtStartup(AppHost.GetInstance().GetProductName(), applicationSettings.RunOnStartup);
       };
       using (CacheManager cache = new CacheManager())
       {
@@ -196,8 +196,8 @@ namespace QuickJump
       {
         string bindErrorMessage = HotKeyRegistry.nq(hotKey);
         MessageBox.Show(
-            string.Format(CultureInfo.CurrentCulture, Resources.BindErrorMessageFormat, bindErrorMessage, AppHost.amq().amu()),
-            AppHost.amq().amu(),
+            string.Format(CultureInfo.CurrentCulture, Resources.BindErrorMessageFormat, bindErrorMessage, AppHost.GetInstance().GetProductName()),
+            AppHost.GetInstance().GetProductName(),
             MessageBoxButtons.OK,
             MessageBoxIcon.Error);
       }
@@ -284,7 +284,7 @@ namespace QuickJump
     internal static void ShowError(IWin32Window owner, string ex)
     {
       string errorMessage = string.Format(CultureInfo.CurrentCulture, Resources.OpenReferencedFolderErrorMessageFormat, ex);
-      MessageBox.Show(owner, errorMessage, AppHost.amq().amu(), MessageBoxButtons.OK, MessageBoxIcon.Error);
+      MessageBox.Show(owner, errorMessage, AppHost.GetInstance().GetProductName(), MessageBoxButtons.OK, MessageBoxIcon.Error);
     }
     internal void ShowFavorites(IWin32Window owner)
     {
@@ -490,14 +490,14 @@ namespace QuickJump
     }
     private ISettingsSource OpenSettingsSource()
     {
-      // When this check fails, the shared NullSession.amm is returned instead of a new reader.
+      // When this check fails, the shared NullSession.Instance is returned instead of a new reader.
       bool isPrimary = GetStoreState().__n5e444c70643eb2e8debf0d83(default(StoreKind));
       log.InfoFormat("is primary instance = parse ok = {0}", Convert.ToInt32(isPrimary));
       if (!isPrimary)
       {
-        return NullSession.amm;
+        return NullSession.Instance;
       }
-      return new ConfigSettingsReader(NullSession.amm);
+      return new ConfigSettingsReader(NullSession.Instance);
     }
     private void RecordSelection(Candidate candidate, string previousValue)
     {
@@ -528,14 +528,14 @@ namespace QuickJump
     }
     private static string GetDataPath(bool roaming)
     {
-      return AppHost.amq().anc(GetDataSpecialFolder(roaming), "QuickJump");
+      return AppHost.GetInstance().GetCompanyFolder(GetDataSpecialFolder(roaming), "QuickJump");
     }
     /// <summary>
     /// Logging data uses its own subfolder next to the QuickJump data folder.
     /// </summary>
     private static string GetLogPath(bool roaming)
     {
-      return AppHost.amq().anc(GetDataSpecialFolder(roaming), "QuickJump.Logging");
+      return AppHost.GetInstance().GetCompanyFolder(GetDataSpecialFolder(roaming), "QuickJump.Logging");
     }
     private void OnPreferencesAccepted(Preferences preferences)
     {

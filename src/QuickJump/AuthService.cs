@@ -60,7 +60,7 @@ namespace QuickJump
         internal AuthService(string presetName, bool commandLine)
         {
             this.presetName = presetName;
-            var client = new TilClient(AppHost.amq().ana("License.dat", true), TrialDays);
+            var client = new TilClient(AppHost.GetInstance().GetFilePath("License.dat", true), TrialDays);
             provider = new CompositeItem(new CacheBase[] { new LicenseController(client, LogManager.GetLogger("License")) });
         }
 

@@ -49,7 +49,7 @@ namespace QuickJump
         LogConfig.LogError(source, operation, ex);
       }
     }
-    internal static void alp(Action action, string source, string operation)
+    internal static void RunInBackground(Action action, string source, string operation)
     {
       System.Threading.ThreadPool.QueueUserWorkItem(state => RunLogged(action, source, operation));
     }

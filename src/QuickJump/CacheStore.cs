@@ -99,7 +99,7 @@ namespace QuickJump
         /// </summary>
         internal void Initialize()
         {
-            string filePath = AppHost.amq().ana(ResourceStrings.ars(-1386156780), true);
+            string filePath = AppHost.GetInstance().GetFilePath(ResourceStrings.ars(-1386156780), true);
 
             for (int attempt = 0; attempt < 2; attempt++)
             {

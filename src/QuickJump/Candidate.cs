@@ -16,7 +16,7 @@ namespace QuickJump
         internal Candidate(string path)
         {
             this.path = path;
-            name = Path.GetFileName(Launcher2.TrimTrailingSeparator(path));
+            name = Path.GetFileName(PathHelper.TrimTrailingSeparator(path));
         }
 
         internal string pd()

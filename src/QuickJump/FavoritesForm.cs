@@ -269,7 +269,7 @@ namespace QuickJump
             this.KeyPreview = true;
             this.Name = "LookupFolderForm";
             this.StartPosition = FormStartPosition.CenterScreen;
-            this.Text = AppHost.amq().amu();
+            this.Text = AppHost.GetInstance().GetProductName();
             this.TopMost = true;
             this.KeyDown += new KeyEventHandler(this.FavoritesForm_KeyDown);
             this.statusStrip.ResumeLayout(false);

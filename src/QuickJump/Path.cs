@@ -62,7 +62,7 @@ namespace QuickJump
         }
     }
 
-    internal static class Launcher2
+    internal static class PathHelper
     {
         /// <summary>
         /// DirectoryInfo.Create also creates any missing ancestor folders.

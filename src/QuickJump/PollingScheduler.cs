@@ -103,7 +103,7 @@ namespace QuickJump
             // the watched folder were not found this time.
             foreach (string path in _store.GetRecentFiles(started))
             {
-                if (Launcher2.IsParentPath(Launcher2.TrimTrailingSeparator(entry.path), path) && !Directory.Exists(path))
+                if (PathHelper.IsParentPath(PathHelper.TrimTrailingSeparator(entry.path), path) && !Directory.Exists(path))
                     _store.RemoveEntry(path);
             }
             _log.DebugFormat("Scanned {0}: {1} folders", entry.path, count);

@@ -39,7 +39,7 @@ namespace QuickJump
             catch (Exception ex)
             {
                 LogConfig.LogError("SettingsDialogs", "FailedToTransferSettings", ex);
-                MessageBox.Show(owner, ex.Message, AppHost.amq().amu(), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(owner, ex.Message, AppHost.GetInstance().GetProductName(), MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
     }

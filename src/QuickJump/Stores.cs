@@ -36,7 +36,7 @@ namespace QuickJump
     /// </summary>
     internal sealed class NullSession : ISettingsSource
     {
-        internal static readonly NullSession amm = new NullSession();
+        internal static readonly NullSession Instance = new NullSession();
 
         public bool IsCompactMode() { return false; }
         public string[] ExcludedNames() { return new string[0]; }
@@ -62,23 +62,23 @@ namespace QuickJump
     /// </summary>
     internal static class FileIo
     {
-        internal static void arg(string path, Item[] items)
+        internal static void WriteFile(string path, Item[] items)
         {
-            Launcher2.EnsureParentDirectory(path);
+            PathHelper.EnsureParentDirectory(path);
             File.WriteAllLines(path, items.Select(item => item.GetDataFolder()));
         }
 
-        internal static IEnumerable<Item> arf(string path)
+        internal static IEnumerable<Item> ReadFile(string path)
         {
             return File.ReadAllLines(path).Select(line => Item.Create(line, false));
         }
 
-        internal static XElement arh(Item item)
+        internal static XElement ToElement(Item item)
         {
             return new XElement("Favorite", item.GetDataFolder());
         }
 
-        internal static Item ari(XElement element)
+        internal static Item FromElement(XElement element)
         {
             return Item.Create((string)element, false);
         }

@@ -40,7 +40,7 @@ namespace QuickJump
         internal void lx(string dataFolder)
         {
             string file = Path.Combine(dataFolder, FileName);
-            Launcher2.EnsureParentDirectory(file);
+            PathHelper.EnsureParentDirectory(file);
             var config = new FolderConfigSerialized
             {
                 FolderList = lp().Select(entry => new FolderConfigEntry { FullName = entry.path, Included = entry.isEnabled }).ToArray()
@@ -89,7 +89,7 @@ namespace QuickJump
         /// </summary>
         internal bool IsWatched(string path)
         {
-            return lp().Any(entry => entry.isEnabled && !entry.IsIgnored() && Launcher2.IsParentPath(Launcher2.TrimTrailingSeparator(entry.path), path));
+            return lp().Any(entry => entry.isEnabled && !entry.IsIgnored() && PathHelper.IsParentPath(PathHelper.TrimTrailingSeparator(entry.path), path));
         }
 
         internal bool IsSolutionFile(string path)
@@ -109,7 +109,7 @@ namespace QuickJump
 
         private static bool IsSamePath(string first, string second)
         {
-            return string.Equals(Launcher2.TrimTrailingSeparator(first), Launcher2.TrimTrailingSeparator(second), StringComparison.OrdinalIgnoreCase);
+            return string.Equals(PathHelper.TrimTrailingSeparator(first), PathHelper.TrimTrailingSeparator(second), StringComparison.OrdinalIgnoreCase);
         }
     }
 }

@@ -34,7 +34,7 @@ namespace QuickJump
 
         static string GetSafeFolder(string path)
         {
-            return Launcher2.GetLongFileName(path);
+            return PathHelper.GetLongFileName(path);
         }
 
         static string TrimFolder(string path)

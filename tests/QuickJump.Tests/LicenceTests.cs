@@ -13,7 +13,7 @@ public class LicenceTests
 {
     private static void FirstRunDaysAgo(int days)
     {
-        File.WriteAllText(AppHost.amq().ana("License.dat", true), DateTime.Today.AddDays(-days).ToString("yyyy-MM-dd", CultureInfo.InvariantCulture));
+        File.WriteAllText(AppHost.GetInstance().GetFilePath("License.dat", true), DateTime.Today.AddDays(-days).ToString("yyyy-MM-dd", CultureInfo.InvariantCulture));
     }
 
     [Fact]

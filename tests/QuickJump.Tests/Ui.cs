@@ -20,12 +20,12 @@ internal static class Ui
     internal const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
     internal static readonly string Product = ResourceStrings.ars(-1386163250);
     internal static readonly string Company = ResourceStrings.ars(-1386154917);
-    internal static string PolicyKey => AppHost.amq().amx();
+    internal static string PolicyKey => AppHost.GetInstance().GetRegistryPath();
     internal static readonly string Data = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), Company);
 
     static Ui()
     {
-        AppHost.ams(Company, Product);
+        AppHost.Initialize(Company, Product);
         // A failure inside a dialog's callback ends the test instead of showing an exception box.
         Application.SetUnhandledExceptionMode(UnhandledExceptionMode.ThrowException);
     }
