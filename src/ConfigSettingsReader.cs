@@ -82,7 +82,7 @@ internal sealed class ConfigSettingsReader : ISettingsSource, IDisposable
 
 		// Launch options that are not stored fall back to a null label and false flags, not to the
 		// defaults source.
-		return Launcher.oz(this.settings.GetStringOr(ResourceStrings.ars(-1386165502), null), this.settings.GetBool(ResourceStrings.ars(-1386165423), false), this.settings.GetBool(ResourceStrings.ars(-1386154877), false), this.settings.GetBool(ResourceStrings.ars(-1386154796), false), this.settings.GetBool(ResourceStrings.ars(-1386165384), false), null);
+		return Launcher.Create(this.settings.GetStringOr(ResourceStrings.ars(-1386165502), null), this.settings.GetBool(ResourceStrings.ars(-1386165423), false), this.settings.GetBool(ResourceStrings.ars(-1386154877), false), this.settings.GetBool(ResourceStrings.ars(-1386154796), false), this.settings.GetBool(ResourceStrings.ars(-1386165384), false), null);
 	}
 
 	public string ReadLabelById(uint id)

@@ -11,10 +11,10 @@ internal static class SettingsXml {
         XDocument doc = XDocument.Load(path);
         XElement root = doc.Element(ResourceStrings.ars(-1386157574));
 
-        // Only the first profile element is used; if there is none, Launcher.om is the default.
+        // Only the first profile element is used; if there is none, Launcher.Default is used.
         Launcher window = root.Elements(ResourceStrings.ars(-1386157799))
             .Select(ProfileFromXml)
-            .DefaultIfEmpty(Launcher.om)
+            .DefaultIfEmpty(Launcher.Default)
             .First();
 
         XElement oldFilters = root.Element(ResourceStrings.ars(-1386157812));
@@ -62,26 +62,25 @@ internal static class SettingsXml {
     }
 
     internal static System.Xml.Linq.XElement ProfileToXml(Launcher launcher) {
-        XElement node = new XElement(ResourceStrings.ars(-1386157799), new XElement(ResourceStrings.ars(-1386161358), launcher.oo()),
-            new XElement(ResourceStrings.ars(-1386161372), launcher.oq()), new XElement(ResourceStrings.ars(-1386161367), launcher.ot()),
-            new XElement(ResourceStrings.ars(-1386161315), launcher.ov()), new XElement(ResourceStrings.ars(-1386157756), launcher.ox())); return node;
+        return new XElement(ResourceStrings.ars(-1386157799), new XElement(ResourceStrings.ars(-1386161358), launcher.HasAlt()),
+            new XElement(ResourceStrings.ars(-1386161372), launcher.HasCtrl()), new XElement(ResourceStrings.ars(-1386161367), launcher.HasShift()),
+            new XElement(ResourceStrings.ars(-1386161315), launcher.HasWin()), new XElement(ResourceStrings.ars(-1386157756), launcher.GetKey()));
     }
 
     internal static Launcher ProfileFromXml(XElement element) {
-        string path = (string)element.Element(ResourceStrings.ars(-1386157756));
+        string key = (string)element.Element(ResourceStrings.ars(-1386157756));
         // The explicit bool casts throw ArgumentNullException when a child element is missing, so
         // every one of these four is required.
-        bool log = (bool)element.Element(ResourceStrings.ars(-1386161358));
-        bool dir = (bool)element.Element(ResourceStrings.ars(-1386161372));
-        bool fil = (bool)element.Element(ResourceStrings.ars(-1386161367));
-        bool tre = (bool)element.Element(ResourceStrings.ars(-1386161315));
-        Launcher window = Launcher.oz(path, log, dir, fil, tre, Launcher.om);
-        return window;
+        bool alt = (bool)element.Element(ResourceStrings.ars(-1386161358));
+        bool ctrl = (bool)element.Element(ResourceStrings.ars(-1386161372));
+        bool shift = (bool)element.Element(ResourceStrings.ars(-1386161367));
+        bool win = (bool)element.Element(ResourceStrings.ars(-1386161315));
+        return Launcher.Create(key, alt, ctrl, shift, win, Launcher.Default);
     }
 
     internal static System.Xml.Linq.XElement PairToXml(TextPair pair) {
-        XElement node = new XElement(ResourceStrings.ars(-1386157764), new XElement(ResourceStrings.ars(-1386157746), pair.Primary),
-            new XElement(ResourceStrings.ars(-1386162231), pair.Secondary)); return node;
+        return new XElement(ResourceStrings.ars(-1386157764), new XElement(ResourceStrings.ars(-1386157746), pair.Primary),
+            new XElement(ResourceStrings.ars(-1386162231), pair.Secondary));
     }
 
     internal static TextPair PairFromXml(XElement element) {

@@ -119,7 +119,7 @@ namespace QuickJump
         pathResolver = new PathResolver(combinedStore);
       }
       hotKeyRegistry = new HotKeyRegistry();
-      hotKeyRegistry.nm(OnActivationRequested);
+      hotKeyRegistry.AddActivatedHandler(OnActivationRequested);
       // A launcher from the settings source takes precedence over the hotkey fields stored in
       // Settings.
       RegisterHotKey(GetLauncher(settings));
@@ -149,7 +149,7 @@ namespace QuickJump
     {
       if (hotKeyRegistry != null)
       {
-        hotKeyRegistry.np(HotKeyId);
+        hotKeyRegistry.Unregister(HotKeyId);
       }
 
       if (scheduler != null)
@@ -162,7 +162,7 @@ namespace QuickJump
         entryStore.Flush();
       }
     }
-    internal void OnActivationRequested(object sender, HotKeyRegistry.af args)
+    internal void OnActivationRequested(object sender, HotKeyRegistry.ActivatedEventArgs args)
     {
       ShowMainForm();
     }
@@ -190,11 +190,11 @@ namespace QuickJump
     /// </summary>
     private void RegisterHotKey(Launcher hotKey)
     {
-      hotKeyRegistry.np(HotKeyId);
+      hotKeyRegistry.Unregister(HotKeyId);
 
-      if (!hotKeyRegistry.no(HotKeyId, hotKey))
+      if (!hotKeyRegistry.Register(HotKeyId, hotKey))
       {
-        string bindErrorMessage = HotKeyRegistry.nq(hotKey);
+        string bindErrorMessage = HotKeyRegistry.Describe(hotKey);
         MessageBox.Show(
             string.Format(CultureInfo.CurrentCulture, Resources.BindErrorMessageFormat, bindErrorMessage, AppHost.GetInstance().GetProductName()),
             AppHost.GetInstance().GetProductName(),
@@ -409,14 +409,13 @@ namespace QuickJump
     }
     private static Launcher CreateLauncher(Settings settings)
     {
-      Launcher hotKey = Launcher.oz(
+      return Launcher.Create(
         settings.HotKeyQJKey,
         settings.HotKeyQJModAlt,
         settings.HotKeyQJModCtrl,
         settings.HotKeyQJModShift,
         settings.HotKeyQJModWin,
-        Launcher.om);
-      return hotKey;
+        Launcher.Default);
     }
     private Launcher GetLauncher(Settings settings)
     {
@@ -454,11 +453,11 @@ namespace QuickJump
       {
         return;
       }
-      settings.HotKeyQJModAlt = hotKey.oo();
-      settings.HotKeyQJModCtrl = hotKey.oq();
-      settings.HotKeyQJModShift = hotKey.ot();
-      settings.HotKeyQJModWin = hotKey.ov();
-      settings.HotKeyQJKey = hotKey.ox();
+      settings.HotKeyQJModAlt = hotKey.HasAlt();
+      settings.HotKeyQJModCtrl = hotKey.HasCtrl();
+      settings.HotKeyQJModShift = hotKey.HasShift();
+      settings.HotKeyQJModWin = hotKey.HasWin();
+      settings.HotKeyQJKey = hotKey.GetKey();
     }
     internal static void OpenHomePage()
     {

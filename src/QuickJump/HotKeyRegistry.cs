@@ -9,9 +9,9 @@ namespace QuickJump
     internal sealed class HotKeyRegistry : NativeWindow
     {
         private const int WM_HOTKEY = 0x0312;
-        private EventHandler<af> activated;
+        private EventHandler<ActivatedEventArgs> activated;
 
-        internal sealed class af : EventArgs
+        internal sealed class ActivatedEventArgs : EventArgs
         {
         }
 
@@ -20,38 +20,38 @@ namespace QuickJump
             CreateHandle(new CreateParams { Caption = string.Empty });
         }
 
-        internal void nm(EventHandler<af> handler)
+        internal void AddActivatedHandler(EventHandler<ActivatedEventArgs> handler)
         {
             activated += handler;
         }
 
-        internal bool no(int id, Launcher hotKey)
+        internal bool Register(int id, Launcher hotKey)
         {
             // MOD_ALT 1, MOD_CONTROL 2, MOD_SHIFT 4, MOD_WIN 8; a letter's virtual key is its upper
             // case character.
-            uint modifiers = (hotKey.oo() ? 1u : 0u) | (hotKey.oq() ? 2u : 0u) | (hotKey.ot() ? 4u : 0u) | (hotKey.ov() ? 8u : 0u);
-            return Win32Wrapper.RegisterHotKey(Handle, id, modifiers, hotKey.ox()[0]);
+            uint modifiers = (hotKey.HasAlt() ? 1u : 0u) | (hotKey.HasCtrl() ? 2u : 0u) | (hotKey.HasShift() ? 4u : 0u) | (hotKey.HasWin() ? 8u : 0u);
+            return Win32Wrapper.RegisterHotKey(Handle, id, modifiers, hotKey.GetKey()[0]);
         }
 
-        internal void np(int id)
+        internal void Unregister(int id)
         {
             Win32Wrapper.UnregisterHotKey(Handle, id);
         }
 
-        internal static string nq(Launcher hotKey)
+        internal static string Describe(Launcher hotKey)
         {
             string text = string.Empty;
-            if (hotKey.oq()) text += "Ctrl+";
-            if (hotKey.oo()) text += "Alt+";
-            if (hotKey.ot()) text += "Shift+";
-            if (hotKey.ov()) text += "Win+";
-            return text + hotKey.ox();
+            if (hotKey.HasCtrl()) text += "Ctrl+";
+            if (hotKey.HasAlt()) text += "Alt+";
+            if (hotKey.HasShift()) text += "Shift+";
+            if (hotKey.HasWin()) text += "Win+";
+            return text + hotKey.GetKey();
         }
 
         protected override void WndProc(ref Message m)
         {
             if (m.Msg == WM_HOTKEY && activated != null)
-                activated(this, new af());
+                activated(this, new ActivatedEventArgs());
             base.WndProc(ref m);
         }
     }
@@ -64,7 +64,7 @@ namespace QuickJump
         private readonly string key;
         private readonly bool alt, ctrl, shift, win;
 
-        internal static readonly Launcher om = new Launcher("Q", false, true, true, false);
+        internal static readonly Launcher Default = new Launcher("Q", false, true, true, false);
 
         private Launcher(string key, bool alt, bool ctrl, bool shift, bool win)
         {
@@ -78,34 +78,34 @@ namespace QuickJump
         /// <summary>
         /// Returns the fallback when the key is not one ASCII letter.
         /// </summary>
-        internal static Launcher oz(string key, bool alt, bool ctrl, bool shift, bool win, Launcher fallback)
+        internal static Launcher Create(string key, bool alt, bool ctrl, bool shift, bool win, Launcher fallback)
         {
             if (key == null || key.Length != 1 || !(('A' <= key[0] && key[0] <= 'Z') || ('a' <= key[0] && key[0] <= 'z')))
                 return fallback;
             return new Launcher(key.ToUpperInvariant(), alt, ctrl, shift, win);
         }
 
-        internal bool oo()
+        internal bool HasAlt()
         {
             return alt;
         }
 
-        internal bool oq()
+        internal bool HasCtrl()
         {
             return ctrl;
         }
 
-        internal bool ot()
+        internal bool HasShift()
         {
             return shift;
         }
 
-        internal bool ov()
+        internal bool HasWin()
         {
             return win;
         }
 
-        internal string ox()
+        internal string GetKey()
         {
             return key;
         }

@@ -31,9 +31,9 @@ public class HotKeyTests
     [Fact]
     public void AHotKeyNeedsOneLetterAndNamesItsModifiers()
     {
-        Assert.Null(Launcher.oz("1", false, true, false, false, null));
-        Assert.Same(Launcher.om, Launcher.oz("", false, true, false, false, Launcher.om));
-        Assert.Equal("Ctrl+Alt+K", HotKeyRegistry.nq(Launcher.oz("k", true, true, false, false, null)));
+        Assert.Null(Launcher.Create("1", false, true, false, false, null));
+        Assert.Same(Launcher.Default, Launcher.Create("", false, true, false, false, Launcher.Default));
+        Assert.Equal("Ctrl+Alt+K", HotKeyRegistry.Describe(Launcher.Create("k", true, true, false, false, null)));
     }
 
     [Fact]

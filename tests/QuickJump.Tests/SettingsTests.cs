@@ -162,7 +162,7 @@ public class SettingsTests
         string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xml");
         File.WriteAllText(file, "<" + ResourceStrings.ars(-1386157574) + " />");
         Preferences preferences = SettingsXml.Load(file);
-        Assert.Same(Launcher.om, preferences.Project);
+        Assert.Same(Launcher.Default, preferences.Project);
         Assert.Empty(preferences.Records);
         Assert.All(preferences.Options.GetItems(), item => Assert.Same(Item.Empty, item));
         Assert.True(preferences.IsEnabled);
