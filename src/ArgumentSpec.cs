@@ -7,15 +7,15 @@ internal sealed class ArgumentSpec {
 
     private readonly int index;
 
-    private readonly bool firstFlag;
+    private readonly bool excluding;
 
-    private readonly bool secondFlag;
+    private readonly bool nameOnly;
 
-    internal ArgumentSpec(string name, int index, bool firstFlag = false, bool secondFlag = false) {
+    internal ArgumentSpec(string name, int index, bool excluding = false, bool nameOnly = false) {
         this.name = name;
         this.index = index;
-        this.firstFlag = firstFlag;
-        this.secondFlag = secondFlag;
+        this.excluding = excluding;
+        this.nameOnly = nameOnly;
     }
 
     private static readonly char[] separators = new char[] { ':' };
@@ -38,24 +38,24 @@ internal sealed class ArgumentSpec {
             return new ArgumentSpec(parts[0], index);
         }
 
-        bool first = false;
-        bool second = false;
+        bool excluding = false;
+        bool nameOnly = false;
         // Every part except the last must be a recognised prefix; a repeated prefix is allowed and
         // sets its flag again. Any other part rejects the whole text.
         foreach (string part in parts.Take(parts.Length - 1)) {
             if (part == ResourceStrings.ars(-1386159686)) {
-                second = true;
+                nameOnly = true;
                 continue;
             }
             if (part == ResourceStrings.ars(-1386159697)) {
-                first = true;
+                excluding = true;
                 continue;
             }
             // unrecognized sequence
             return null;
         }
 
-        return new ArgumentSpec(parts[parts.Length - 1], index, first, second);
+        return new ArgumentSpec(parts[parts.Length - 1], index, excluding, nameOnly);
     }
 
     /// <summary>
@@ -67,13 +67,13 @@ internal sealed class ArgumentSpec {
         if (other == null) return false;
 
         return this.GetName() == other.GetName()
-            && this.GetFirstFlag() == other.GetFirstFlag() && this.GetSecondFlag() == other.GetSecondFlag();
+            && this.IsExcluding() == other.IsExcluding() && this.IsNameOnly() == other.IsNameOnly();
     }
 
     public override int GetHashCode() {
         int hash = (-1043502251 + System.Collections.Generic.EqualityComparer<string>.Default.GetHashCode(this.GetName()));
-        hash = hash * -1521134295 + this.GetFirstFlag().GetHashCode();
-        hash = hash * -1521134295 + this.GetSecondFlag().GetHashCode();
+        hash = hash * -1521134295 + this.IsExcluding().GetHashCode();
+        hash = hash * -1521134295 + this.IsNameOnly().GetHashCode();
         return hash;
     }
 
@@ -85,12 +85,12 @@ internal sealed class ArgumentSpec {
         return this.index;
     }
 
-    internal bool GetFirstFlag() {
-        return this.firstFlag;
+    internal bool IsExcluding() {
+        return this.excluding;
     }
 
-    internal bool GetSecondFlag() {
-        return this.secondFlag;
+    internal bool IsNameOnly() {
+        return this.nameOnly;
     }
 
     private static bool IsAsciiLetter(char c) {

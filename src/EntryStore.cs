@@ -126,12 +126,12 @@ internal sealed class EntryStore : ISupport, WatchEventSink
                 using (TextReader reader = File.OpenText(mappingsFilePath))
                 {
                     string filePath = null;
-                    // One path per line. Lines that fail IsSolutionFile are counted but skipped,
+                    // One path per line. Lines that fail IsWatched are counted but skipped,
                     // so the log shows loaded against total lines.
                     while ((filePath = reader.ReadLine()) != null)
                     {
                         lineCount++;
-                        if (!_watchConfig.IsSolutionFile(filePath))
+                        if (!_watchConfig.IsWatched(filePath))
                         {
                             continue;
                         }
@@ -196,7 +196,7 @@ internal sealed class EntryStore : ISupport, WatchEventSink
     }
 
     /// <summary>
-    /// Rebuilds both collections from the entries that still pass IsSolutionFile and swaps them in
+    /// Rebuilds both collections from the entries that still pass IsWatched and swaps them in
     /// together under the lock, keeping list and lookup in step.
     /// </summary>
     private void RemoveUnloadedFiles()
@@ -207,7 +207,7 @@ internal sealed class EntryStore : ISupport, WatchEventSink
         {
             foreach (var fileLine in _recentFiles)
             {
-                if (_watchConfig.IsSolutionFile(fileLine.GetFilePath()))
+                if (_watchConfig.IsWatched(fileLine.GetFilePath()))
                 {
                     string fileKey = PathHelper.ToUpperCase(fileLine.GetFilePath());
                     logsFilesToSave.Add(fileLine);

@@ -14,7 +14,7 @@ static class ParallelMatcher {
 		SearchQuery searchString = new SearchQuery( query );
 		// An empty query returns a copy of every candidate, so callers can change the result
 		// without touching the input list.
-		if ( searchString.ape.Length == 0 )
+		if ( searchString.Segments.Length == 0 )
 			return new List<Candidate>( candidates );
 
 		// AsOrdered keeps the input order inside each rank group, so equally ranked items stay in
@@ -37,8 +37,8 @@ static class ParallelMatcher {
 		MatchRank rank = RankSegments( query, item );
 		// The whole-query check only runs for multi-segment queries that already match every
 		// segment, and it can only raise the rank.
-		if ( rank != MatchRank.None && query.ape.Length > 1 ) {
-			MatchRank wholeQueryRank = RankWholeQuery( query.apf, item );
+		if ( rank != MatchRank.None && query.Segments.Length > 1 ) {
+			MatchRank wholeQueryRank = RankWholeQuery( query.Text, item );
 			if ( wholeQueryRank != MatchRank.None ) {
 				// The lower value wins; for example, Contains (5) combined with QueryPrefix (2)
 				// gives 2.
@@ -64,7 +64,7 @@ static class ParallelMatcher {
 		// would leave Other.
 		MatchRank resultRank = MatchRank.Other;
 
-		foreach ( ArgumentSpec segment in query.ape ) {
+		foreach ( ArgumentSpec segment in query.Segments ) {
 			MatchRank segmentRank = RankSegment( segment, item );
 			resultRank = (MatchRank) Math.Min( (Int32) resultRank, (Int32) segmentRank );
 			if ( resultRank == MatchRank.None ) {
@@ -76,26 +76,26 @@ static class ParallelMatcher {
 	}
 
 	private static MatchRank RankSegment( ArgumentSpec segment, Candidate item ) {
-		if ( !segment.GetFirstFlag() && !segment.GetSecondFlag() ) {
+		if ( !segment.IsExcluding() && !segment.IsNameOnly() ) {
 			return RankPlainSegment( segment, item );
 		}
 
-		if ( !segment.GetFirstFlag() && segment.GetSecondFlag() ) {
+		if ( !segment.IsExcluding() && segment.IsNameOnly() ) {
 			return RankNameSegment( segment, item );
 		}
 
-		// A segment with only the first flag excludes items whose pd text contains the name and
+		// An excluding segment that is not name-only drops items whose path contains the segment's name and
 		// leaves all others at the weakest rank.
-		if ( segment.GetFirstFlag() && !segment.GetSecondFlag() ) {
-			return IndexOf( item.pd(), segment.GetName() ) >= 0
+		if ( segment.IsExcluding() && !segment.IsNameOnly() ) {
+			return IndexOf( item.GetFilePath(), segment.GetName() ) >= 0
 				? MatchRank.None
 				: MatchRank.Other;
 		}
 
-		// With both flags, the item is excluded when pf contains the name; otherwise it ranks as
+		// An excluding name-only segment drops the item when the folder name contains the segment's name; otherwise it ranks as
 		// Contains.
-		if ( segment.GetFirstFlag() && segment.GetSecondFlag() ) {
-			return IndexOf( item.pf(), segment.GetName() ) >= 0
+		if ( segment.IsExcluding() && segment.IsNameOnly() ) {
+			return IndexOf( item.GetName(), segment.GetName() ) >= 0
 				? MatchRank.None
 				: MatchRank.Contains;
 		}
@@ -108,22 +108,22 @@ static class ParallelMatcher {
 
 		// Optimize for a single typed character
 		if ( segment.GetIndex() == 0 && name.Length == 1 ) {
-			if ( IndexOf( item.pf(), name, 0, 1 ) == 0 ) {
-				return item.pf().Length != 1 ? MatchRank.Prefix : MatchRank.Exact;
+			if ( IndexOf( item.GetName(), name, 0, 1 ) == 0 ) {
+				return item.GetName().Length != 1 ? MatchRank.Prefix : MatchRank.Exact;
 			}
-			if ( IndexOf( item.pd(), name, 0, 1 ) != 0 ) {
+			if ( IndexOf( item.GetFilePath(), name, 0, 1 ) != 0 ) {
 				return MatchRank.None;
 			}
 			return MatchRank.Other;
 		}
 
-		Int32 searchHitIndex = IndexOf( item.pd(), name );
+		Int32 searchHitIndex = IndexOf( item.GetFilePath(), name );
 		if ( searchHitIndex < 0 ) {
 			return MatchRank.None;
 		}
 
-		Int32 nameHitIndex = IndexOf( item.pf(), name );
-		if ( nameHitIndex == 0 && name.Length == item.pf().Length ) {
+		Int32 nameHitIndex = IndexOf( item.GetName(), name );
+		if ( nameHitIndex == 0 && name.Length == item.GetName().Length ) {
 			return MatchRank.Exact;
 		}
 		if ( nameHitIndex == 0 ) {
@@ -132,7 +132,7 @@ static class ParallelMatcher {
 		if ( nameHitIndex >= 0 ) {
 			return MatchRank.Contains;
 		}
-		// Reaching this point means the match is in pd but not in pf.
+		// Reaching this point means the match is in the path but not in the name.
 		if ( searchHitIndex >= 0 ) {
 			return MatchRank.Other;
 		}
@@ -140,8 +140,8 @@ static class ParallelMatcher {
 	}
 
 	private static MatchRank RankNameSegment( ArgumentSpec segment, Candidate item ) {
-		Int32 nameHitIndex = IndexOf( item.pf(), segment.GetName() );
-		if ( nameHitIndex == 0 && segment.GetName().Length == item.pf().Length ) {
+		Int32 nameHitIndex = IndexOf( item.GetName(), segment.GetName() );
+		if ( nameHitIndex == 0 && segment.GetName().Length == item.GetName().Length ) {
 			return MatchRank.Exact;
 		}
 		if ( nameHitIndex == 0 ) {

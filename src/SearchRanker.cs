@@ -148,10 +148,10 @@ internal sealed class SearchRanker
 			bool flag2 = term.Length == 1;
 			if (flag2)
 			{
-				bool flag3 = compareInfo.IndexOf(candidate.pf(), term, CompareOptions.IgnoreNonSpace | CompareOptions.IgnoreCase) == 0;
+				bool flag3 = compareInfo.IndexOf(candidate.GetName(), term, CompareOptions.IgnoreNonSpace | CompareOptions.IgnoreCase) == 0;
 				if (flag3)
 				{
-					bool flag4 = candidate.pf().Length != 1;
+					bool flag4 = candidate.GetName().Length != 1;
 					if (flag4)
 					{
 						return MatchLevel.TitlePrefix;
@@ -161,7 +161,7 @@ internal sealed class SearchRanker
 				else
 				{
 					// Only the first character of the text is compared here.
-					bool flag5 = compareInfo.IndexOf(candidate.pd(), term, 0, 1, CompareOptions.IgnoreNonSpace | CompareOptions.IgnoreCase) == 0;
+					bool flag5 = compareInfo.IndexOf(candidate.GetFilePath(), term, 0, 1, CompareOptions.IgnoreNonSpace | CompareOptions.IgnoreCase) == 0;
 					if (flag5)
 					{
 						return MatchLevel.TextContains;
@@ -171,7 +171,7 @@ internal sealed class SearchRanker
 			}
 		}
 		// The text must contain the term; the title position then decides how good the match is.
-		int num = compareInfo.IndexOf(candidate.pd(), term, CompareOptions.IgnoreNonSpace | CompareOptions.IgnoreCase);
+		int num = compareInfo.IndexOf(candidate.GetFilePath(), term, CompareOptions.IgnoreNonSpace | CompareOptions.IgnoreCase);
 		bool flag6 = num < 0;
 		SearchRanker.MatchLevel result;
 		if (flag6)
@@ -180,11 +180,11 @@ internal sealed class SearchRanker
 		}
 		else
 		{
-			int num2 = compareInfo.IndexOf(candidate.pf(), term, CompareOptions.IgnoreNonSpace | CompareOptions.IgnoreCase);
+			int num2 = compareInfo.IndexOf(candidate.GetName(), term, CompareOptions.IgnoreNonSpace | CompareOptions.IgnoreCase);
 			bool flag7 = num2 == 0;
 			if (flag7)
 			{
-				bool flag8 = term.Length == candidate.pf().Length;
+				bool flag8 = term.Length == candidate.GetName().Length;
 				if (flag8)
 				{
 					return MatchLevel.TitleExact;

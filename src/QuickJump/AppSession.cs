@@ -101,7 +101,7 @@ namespace QuickJump
       // inside.
       using (ISettingsSource source = OpenSettingsSource())
       {
-        watchConfig.lu(source, GetDataPath(source.IsPinned()));
+        watchConfig.Load(source, GetDataPath(source.IsPinned()));
         entryStore = new EntryStore(watchConfig);
         launcher = source.BuildOptions();
         StoreLauncher(settings, launcher);
@@ -228,14 +228,14 @@ namespace QuickJump
       {
         if (favoritesForm.ShowDialog() == DialogResult.OK)
         {
-          Candidate candidate = favoritesForm.aac();
-          favoritesModel.aok(favoritesForm.aae(), candidate.pd());
+          Candidate candidate = favoritesForm.GetChosen();
+          favoritesModel.SetChosenPath(favoritesForm.GetSearchText(), candidate.GetFilePath());
           recentList.Add(candidate);
-          RecordSelection(candidate, favoritesForm.aag());
+          RecordSelection(candidate, favoritesForm.GetSearchText());
           authService.aqd();
         }
         // Layout is saved whether the dialog was accepted or cancelled.
-        SaveLookupSettings(favoritesForm.aaj());
+        SaveLookupSettings(favoritesForm.GetLookupSettings());
       }
       finally
       {
@@ -253,16 +253,16 @@ namespace QuickJump
       FolderLocationsForm locationsDialog;
       using (ISettingsSource source = OpenSettingsSource())
       {
-        FolderLocationsForm locationsForm = new FolderLocationsForm(watchConfig.lp(), source.IsCompactMode(), LoadLocationLayout());
+        FolderLocationsForm locationsForm = new FolderLocationsForm(watchConfig.GetEntries(), source.IsCompactMode(), LoadLocationLayout());
         locationsDialog = locationsForm;
         try
         {
           // Accepted folders replace the current list. The layout is saved either way.
           if (locationsDialog.ShowDialog(owner) == DialogResult.OK)
           {
-            SaveFolders(locationsDialog.vb(), true);
+            SaveFolders(locationsDialog.GetEntries(), true);
           }
-          SaveLocationLayout(locationsDialog.vd());
+          SaveLocationLayout(locationsDialog.GetLayout());
         }
         finally
         {
@@ -308,15 +308,15 @@ namespace QuickJump
     /// </summary>
     internal void SaveFolders(WatchEntry[] entries, bool replace)
     {
-      watchConfig.lq(entries, replace);
+      watchConfig.SetEntries(entries, replace);
       using (ISettingsSource source = OpenSettingsSource())
       {
-        watchConfig.lx(GetDataPath(source.IsPinned()));
+        watchConfig.Save(GetDataPath(source.IsPinned()));
       }
     }
     internal void ClearCache()
     {
-      watchConfig.mc();
+      watchConfig.MarkAllPending();
     }
     internal void ShowTroubleshooting(IWin32Window owner)
     {
@@ -335,11 +335,11 @@ namespace QuickJump
     }
     internal void ShowSettings(IWin32Window owner)
     {
-      SettingsDialogs.awq(owner, () => { return LoadPreferences(); });
+      SettingsDialogs.Export(owner, () => { return LoadPreferences(); });
     }
     internal void ShowLog(IWin32Window owner)
     {
-      SettingsDialogs.awr(owner, (preferences) =>
+      SettingsDialogs.Import(owner, (preferences) =>
       {
         OnPreferencesAccepted(preferences);
       });
@@ -349,9 +349,9 @@ namespace QuickJump
       Settings settings = Settings.Default;
       return new LookupSettings
       {
-        ano = settings.LookupPlc,
-        anp = settings.LVFontSize,
-        anq = decimal.ToInt32(settings.FolderLookupFormTransparency)
+        Placement = settings.LookupPlc,
+        FontSize = settings.LVFontSize,
+        Transparency = decimal.ToInt32(settings.FolderLookupFormTransparency)
       };
     }
     private static void SaveLookupSettings(LookupSettings lookupSettings)
@@ -361,11 +361,11 @@ namespace QuickJump
         return;
       }
       Settings settings = Settings.Default;
-      settings.LookupPlc = lookupSettings.ano;
-      settings.LVFontSize = lookupSettings.anp;
+      settings.LookupPlc = lookupSettings.Placement;
+      settings.LVFontSize = lookupSettings.FontSize;
       // The setting is stored as a decimal. On load, decimal.ToInt32 truncates toward zero, for
       // example 85.7 becomes 85.
-      settings.FolderLookupFormTransparency = lookupSettings.anq;
+      settings.FolderLookupFormTransparency = lookupSettings.Transparency;
       settings.Save();
     }
     private NameIndexKey LoadLocationLayout()
@@ -400,7 +400,7 @@ namespace QuickJump
       Preferences preferences = new Preferences
       {
         Project = hotKey,
-        Records = watchConfig.lp(),
+        Records = watchConfig.GetEntries(),
         Workspace = opener,
         Options = pathResolver.GetItems(),
         IsEnabled = settings.RunOnStartup
@@ -504,11 +504,11 @@ namespace QuickJump
       // Recorded only when there was a previous value and the chosen candidate differs from it.
       if (previousValue.Length > 0)
       {
-        if (candidate.pd() != previousValue)
+        if (candidate.GetFilePath() != previousValue)
         {
           using (CacheManager cache = new CacheManager())
           {
-            cache.RecordEntry(previousValue, candidate.pd());
+            cache.RecordEntry(previousValue, candidate.GetFilePath());
           }
         }
       }

@@ -19,12 +19,12 @@ namespace QuickJump
             name = Path.GetFileName(PathHelper.TrimTrailingSeparator(path));
         }
 
-        internal string pd()
+        internal string GetFilePath()
         {
             return path;
         }
 
-        internal string pf()
+        internal string GetName()
         {
             return name;
         }
@@ -32,11 +32,6 @@ namespace QuickJump
         internal string Key()
         {
             return path.ToLowerInvariant();
-        }
-
-        internal string GetFilePath()
-        {
-            return pd();
         }
 
         internal void MarkAsOpened(long ticks)
@@ -51,19 +46,19 @@ namespace QuickJump
     }
 
     /// <summary>
-    /// A search text split at white space into parsed segments; apf is the whole query with single
+    /// A search text split at white space into parsed segments; Text is the whole query with single
     /// spaces.
     /// </summary>
     internal sealed class SearchQuery
     {
-        internal readonly ArgumentSpec[] ape;
-        internal readonly string apf;
+        internal readonly ArgumentSpec[] Segments;
+        internal readonly string Text;
 
         internal SearchQuery(string query)
         {
             string[] words = (query ?? string.Empty).Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
-            ape = words.Select((word, index) => ArgumentSpec.Parse(word, index)).Where(segment => segment != null).ToArray();
-            apf = string.Join(" ", words);
+            Segments = words.Select((word, index) => ArgumentSpec.Parse(word, index)).Where(segment => segment != null).ToArray();
+            Text = string.Join(" ", words);
         }
     }
 }

@@ -52,31 +52,26 @@ namespace QuickJump
             this.authService = authService;
             InitializeComponent();
             Icon = ImageResources.LoadIcon();
-            resultList.Font = new Font(resultList.Font.FontFamily, layout.anp);
-            Opacity = (100 - layout.anq) / 100.0;
-            SetPlacement(layout.ano);
+            resultList.Font = new Font(resultList.Font.FontFamily, layout.FontSize);
+            Opacity = (100 - layout.Transparency) / 100.0;
+            SetPlacement(layout.Placement);
             ShowResults(recent);
             UpdateStatus();
         }
 
-        internal Candidate aac()
+        internal Candidate GetChosen()
         {
             return chosen;
         }
 
-        internal string aae()
+        internal string GetSearchText()
         {
             return searchBox.Text;
         }
 
-        internal string aag()
+        internal LookupSettings GetLookupSettings()
         {
-            return aae();
-        }
-
-        internal LookupSettings aaj()
-        {
-            return new LookupSettings { ano = GetPlacement(), anp = layout.anp, anq = layout.anq };
+            return new LookupSettings { Placement = GetPlacement(), FontSize = layout.FontSize, Transparency = layout.Transparency };
         }
 
         private void Search()
@@ -104,9 +99,9 @@ namespace QuickJump
             resultList.BeginUpdate();
             resultList.Items.Clear();
             foreach (Candidate candidate in candidates)
-                resultList.Items.Add(new ListViewItem(new[] { candidate.pf(), candidate.pd() }) { Tag = candidate });
+                resultList.Items.Add(new ListViewItem(new[] { candidate.GetName(), candidate.GetFilePath() }) { Tag = candidate });
             resultList.EndUpdate();
-            ListViewItem selected = resultList.Items.Cast<ListViewItem>().FirstOrDefault(item => ((Candidate)item.Tag).pd() == preferred)
+            ListViewItem selected = resultList.Items.Cast<ListViewItem>().FirstOrDefault(item => ((Candidate)item.Tag).GetFilePath() == preferred)
                 ?? resultList.Items.Cast<ListViewItem>().FirstOrDefault();
             if (selected != null)
             {
@@ -129,14 +124,14 @@ namespace QuickJump
             Candidate candidate = GetSelected();
             if (candidate == null)
                 return;
-            if (driveChecker != null && !driveChecker.IsDriveReady(candidate.pd()))
+            if (driveChecker != null && !driveChecker.IsDriveReady(candidate.GetFilePath()))
             {
                 statusLabel.Text = "The drive of this folder is not ready.";
                 return;
             }
-            if (!Directory.Exists(candidate.pd()))
+            if (!Directory.Exists(candidate.GetFilePath()))
             {
-                sink.RemoveEntry(candidate.pd());
+                sink.RemoveEntry(candidate.GetFilePath());
                 resultList.SelectedItems[0].Remove();
                 statusLabel.Text = "The folder no longer exists and has left the index.";
                 return;
@@ -145,7 +140,7 @@ namespace QuickJump
             {
                 // The opener saved in the options, or the default when it is unknown or not usable.
                 NamedItem opener = OpenerCatalog.Instance.GetOpeners().FirstOrDefault(item => item.Title() == Settings.Default.FolderOpenerName && item.IsAvailable());
-                (opener ?? OpenerCatalog.Instance.GetDefaultOpener()).OpenPath(candidate.pd());
+                (opener ?? OpenerCatalog.Instance.GetDefaultOpener()).OpenPath(candidate.GetFilePath());
             }
             catch (Exception ex)
             {
@@ -160,7 +155,7 @@ namespace QuickJump
         {
             Candidate candidate = GetSelected();
             if (candidate != null)
-                session.TryRunLookup(index, new PathFormat(candidate.pf(), candidate.pd()), this);
+                session.TryRunLookup(index, new PathFormat(candidate.GetName(), candidate.GetFilePath()), this);
         }
 
         private void UpdateStatus()

@@ -30,12 +30,12 @@ namespace QuickJump
                 AddFolder(entry.path, entry.isEnabled);
         }
 
-        internal WatchEntry[] vb()
+        internal WatchEntry[] GetEntries()
         {
             return result;
         }
 
-        internal NameIndexKey vd()
+        internal NameIndexKey GetLayout()
         {
             return new NameIndexKey { Name = GetPlacement(), Index = folderColumn.Width };
         }

@@ -10,7 +10,7 @@ namespace QuickJump
     {
         private const string Filter = "XML files (*.xml)|*.xml|All files (*.*)|*.*";
 
-        internal static void awq(IWin32Window owner, Func<Preferences> load)
+        internal static void Export(IWin32Window owner, Func<Preferences> load)
         {
             using (SaveFileDialog dialog = new SaveFileDialog { Filter = Filter, DefaultExt = "xml" })
             {
@@ -20,7 +20,7 @@ namespace QuickJump
             }
         }
 
-        internal static void awr(IWin32Window owner, Action<Preferences> apply)
+        internal static void Import(IWin32Window owner, Action<Preferences> apply)
         {
             using (OpenFileDialog dialog = new OpenFileDialog { Filter = Filter })
             {

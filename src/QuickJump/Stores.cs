@@ -127,9 +127,9 @@ namespace QuickJump
 
     internal sealed class LookupSettings
     {
-        internal string ano;
-        internal float anp;
-        internal int anq;
+        internal string Placement;
+        internal float FontSize;
+        internal int Transparency;
     }
 
     /// <summary>
@@ -139,7 +139,7 @@ namespace QuickJump
     {
         private static readonly Dictionary<string, string> chosen = new Dictionary<string, string>();
 
-        internal void aok(string text, string path)
+        internal void SetChosenPath(string text, string path)
         {
             lock (chosen)
                 chosen[text] = path;

@@ -18,7 +18,7 @@ namespace QuickJump
         private event EventHandler Changed;
         private event EventHandler ActiveChanged;
 
-        internal void lu(ISettingsSource source, string dataFolder)
+        internal void Load(ISettingsSource source, string dataFolder)
         {
             var entries = new List<WatchEntry>();
             string file = Path.Combine(dataFolder, FileName);
@@ -34,16 +34,16 @@ namespace QuickJump
             string[] excluded = source.ExcludedNames() ?? Array.Empty<string>();
             entries.AddRange((source.IncludedNames() ?? Array.Empty<string>()).Where(name => !entries.Any(entry => IsSamePath(entry.path, name))).Select(name => new WatchEntry { path = name, isEnabled = true, isPending = true }));
             entries.RemoveAll(entry => excluded.Any(name => IsSamePath(entry.path, name)));
-            lq(entries.ToArray(), true);
+            SetEntries(entries.ToArray(), true);
         }
 
-        internal void lx(string dataFolder)
+        internal void Save(string dataFolder)
         {
             string file = Path.Combine(dataFolder, FileName);
             PathHelper.EnsureParentDirectory(file);
             var config = new FolderConfigSerialized
             {
-                FolderList = lp().Select(entry => new FolderConfigEntry { FullName = entry.path, Included = entry.isEnabled }).ToArray()
+                FolderList = GetEntries().Select(entry => new FolderConfigEntry { FullName = entry.path, Included = entry.isEnabled }).ToArray()
             };
             using (Stream stream = File.Create(file))
             {
@@ -51,7 +51,7 @@ namespace QuickJump
             }
         }
 
-        internal WatchEntry[] lp()
+        internal WatchEntry[] GetEntries()
         {
             lock (_lock)
             {
@@ -59,15 +59,10 @@ namespace QuickJump
             }
         }
 
-        internal WatchEntry[] GetEntries()
-        {
-            return lp();
-        }
-
         /// <summary>
         /// Replace takes the given list; otherwise only folders not listed yet are added.
         /// </summary>
-        internal void lq(WatchEntry[] entries, bool replace)
+        internal void SetEntries(WatchEntry[] entries, bool replace)
         {
             lock (_lock)
             {
@@ -78,9 +73,9 @@ namespace QuickJump
             ActiveChanged?.Invoke(this, EventArgs.Empty);
         }
 
-        internal void mc()
+        internal void MarkAllPending()
         {
-            foreach (WatchEntry entry in lp())
+            foreach (WatchEntry entry in GetEntries())
                 entry.isPending = true;
         }
 
@@ -89,12 +84,7 @@ namespace QuickJump
         /// </summary>
         internal bool IsWatched(string path)
         {
-            return lp().Any(entry => entry.isEnabled && !entry.IsIgnored() && PathHelper.IsParentPath(PathHelper.TrimTrailingSeparator(entry.path), path));
-        }
-
-        internal bool IsSolutionFile(string path)
-        {
-            return IsWatched(path);
+            return GetEntries().Any(entry => entry.isEnabled && !entry.IsIgnored() && PathHelper.IsParentPath(PathHelper.TrimTrailingSeparator(entry.path), path));
         }
 
         internal void AddChangeHandler(EventHandler handler)

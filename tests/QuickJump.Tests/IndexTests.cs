@@ -9,13 +9,13 @@ public class IndexTests
 {
     private static string[] Names(EntryStore store)
     {
-        return store.FindEntries("").GetEntries().Select(c => c.pf()).OrderBy(n => n).ToArray();
+        return store.FindEntries("").GetEntries().Select(c => c.GetName()).OrderBy(n => n).ToArray();
     }
 
     private static WatchConfig Watch(string root)
     {
         var config = new WatchConfig();
-        config.lq(new[] { new WatchEntry { path = root, isEnabled = true } }, true);
+        config.SetEntries(new[] { new WatchEntry { path = root, isEnabled = true } }, true);
         return config;
     }
 
@@ -28,7 +28,7 @@ public class IndexTests
         new PollingScheduler(config, store, 5000, 60000, false).Poll();
         Assert.Equal(new[] { "a", "b" }, Names(store));
 
-        config.mc();
+        config.MarkAllPending();
         new PollingScheduler(config, store, 5000, 60000, true).Poll();
         Assert.Equal(new[] { ".hidden", "a", "b", "c" }, Names(store));
     }
@@ -47,7 +47,7 @@ public class IndexTests
         scheduler.Poll();
         Assert.Equal(new[] { "gone", "keep" }, Names(store));
 
-        config.mc();
+        config.MarkAllPending();
         scheduler.Poll();
         Assert.Equal(new[] { "keep", "new" }, Names(store));
 
@@ -80,7 +80,7 @@ public class IndexTests
     {
         string first = Ui.NewFolder("one"), second = Ui.NewFolder("two");
         var config = new WatchConfig();
-        config.lq(new[] { new WatchEntry { path = first, isEnabled = true }, new WatchEntry { path = second, isEnabled = true } }, true);
+        config.SetEntries(new[] { new WatchEntry { path = first, isEnabled = true }, new WatchEntry { path = second, isEnabled = true } }, true);
         var store = new EntryStore(config);
         store.FileOpened(Path.Combine(first, "one"));
         store.FileOpened(Path.Combine(second, "two"));
@@ -97,7 +97,7 @@ public class IndexTests
         WatchConfig config = Watch(root);
         var store = new EntryStore(config);
         new PollingScheduler(config, store, 5000, 60000, false).Poll();
-        Func<string, string[]> find = query => store.FindEntries(query).GetEntries().Select(c => c.pf()).ToArray();
+        Func<string, string[]> find = query => store.FindEntries(query).GetEntries().Select(c => c.GetName()).ToArray();
 
         Assert.Equal(new[] { "alp", "alps", "inner" }, find("alp"));
         Assert.Equal(new[] { "alp", "alps" }, find(ResourceStrings.ars(-1386159686) + ":alp"));

@@ -187,7 +187,7 @@ public class LookupTests
             });
             session.ShowMainForm();
             Assert.Equal(new[] { "LookupLocationForm", "OptionsForm", "DialogForm", "AboutProductForm" }, seen);
-            Assert.True(Ui.Field<WatchConfig>(session, "watchConfig").lp().Single().isPending);
+            Assert.True(Ui.Field<WatchConfig>(session, "watchConfig").GetEntries().Single().isPending);
         }
         finally
         {

@@ -11,7 +11,7 @@ public class SettingsTests
 {
     private static string[] Watched(AppSession session)
     {
-        return Ui.Field<WatchConfig>(session, "watchConfig").lp().Select(entry => entry.path).ToArray();
+        return Ui.Field<WatchConfig>(session, "watchConfig").GetEntries().Select(entry => entry.path).ToArray();
     }
 
     [Fact]

@@ -98,8 +98,8 @@ internal static class Ui
         Settings.Default.ShowWelcomeWizard = false;
         Settings.Default.Save();
         var config = new WatchConfig();
-        config.lq(watched.Select(path => new WatchEntry { path = path, isEnabled = true }).ToArray(), true);
-        config.lx(Path.Combine(Data, "QuickJump"));
+        config.SetEntries(watched.Select(path => new WatchEntry { path = path, isEnabled = true }).ToArray(), true);
+        config.Save(Path.Combine(Data, "QuickJump"));
         var session = new AppSession();
         Assert.True(session.Start(new OptionFlags(new string[0])));
         return session;
