@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Globalization;
+using System.Linq;
 using System.Runtime.InteropServices;
 using static QuickJump.Win32Wrapper;
 
@@ -9,8 +10,8 @@ internal sealed partial class PathResolver {
     private ConfigStore configStore;
     private FixedSizeItems items;
 
-    internal PathResolver(ConfigStore e) {
-        this.configStore = e;
+    internal PathResolver(ConfigStore configStore) {
+        this.configStore = configStore;
         this.items = this.configStore.Fetch();
     }
 
@@ -18,70 +19,69 @@ internal sealed partial class PathResolver {
         return this.items;
     }
 
-    internal string GetPathByIndex(uint e, PathFormat @as) {
+    internal string GetPathByIndex(uint index, PathFormat format) {
         // Slots are numbered from 1; zero or past the end yields a formatted message instead of a
         // path.
-        if (e == 0u || (long) e > (long) this.items.GetItems().Length)
-            return string.Format((IFormatProvider) CultureInfo.InvariantCulture, ResourceStrings.ars(-1386162205), (object) e);
-        Item item = this.items.GetItems()[(int) e - 1];
+        if (index == 0u || index > this.items.GetItems().Length)
+            return string.Format(CultureInfo.InvariantCulture, ResourceStrings.ars(-1386162205), index);
+        Item item = this.items.GetItems()[index - 1];
         // Entries rejected by amd yield a message naming the slot rather than a path.
-        return !item.HasDataFolder() ? string.Format((IFormatProvider) CultureInfo.InvariantCulture, ResourceStrings.ars(-1386162418), (object) e) : PathResolver.FormatPath(item, @as);
+        return !item.HasDataFolder() ? string.Format(CultureInfo.InvariantCulture, ResourceStrings.ars(-1386162418), index) : PathResolver.FormatPath(item, format);
     }
 
-    internal static string FormatPath(Item e, PathFormat @as) {
-        if (e == null || !e.HasDataFolder())
+    internal static string FormatPath(Item item, PathFormat format) {
+        if (item == null || !item.HasDataFolder())
             return ResourceStrings.ars(-1386162351);
         // The second PathFormat value is used both as a placeholder replacement and as the extra
-        // argument to aui.
-        return PathResolver.aui(PathResolver.ExpandPlaceholders(e, @as), @as.aux());
+        // argument to StartProcess.
+        return PathResolver.StartProcess(PathResolver.ExpandPlaceholders(item, format), format.GetFolder());
     }
 
-    private static string ExpandPlaceholders(Item e, PathFormat @as) {
+    private static string ExpandPlaceholders(Item item, PathFormat format) {
         string oldValue = ResourceStrings.ars(-1386162308);
-        string newValue = @as.auv();
+        string newValue = format.GetName();
         string oldValue2 = ResourceStrings.ars(-1386162321);
-        string newValue2 = @as.aux();
+        string newValue2 = format.GetFolder();
         // The two placeholders are replaced in order, so text produced by the first replacement
         // can itself be matched by the second.
-        return e.GetDataFolder().Replace(oldValue, newValue).Replace(oldValue2, newValue2);
+        return item.GetDataFolder().Replace(oldValue, newValue).Replace(oldValue2, newValue2);
     }
 
-    internal void SetItems(FixedSizeItems e) {
-        this.items = PathResolver.MergeSets(this.items, e);
+    internal void SetItems(FixedSizeItems items) {
+        this.items = PathResolver.MergeSets(this.items, items);
         this.configStore.Store(this.items);
     }
 
-    internal static FixedSizeItems MergeSets(FixedSizeItems e, FixedSizeItems @as) {
-        Item[] current = e.GetItems();
-        Item[] incoming = @as.GetItems();
+    internal static FixedSizeItems MergeSets(FixedSizeItems currentItems, FixedSizeItems incomingItems) {
+        Item[] current = currentItems.GetItems();
+        Item[] incoming = incomingItems.GetItems();
         // Slots are paired by position; a locked current entry wins, otherwise the incoming one is
         // taken. Zip truncates to the shorter set.
-        FixedSizeItems merged = new FixedSizeItems(System.Linq.Enumerable.ToArray<Item>(System.Linq.Enumerable.Zip<Item, Item, Item>((IEnumerable<Item>) current, (IEnumerable<Item>) incoming, (Func<Item, Item, Item>) ((@in, @is) => @in.IsPortable() ? @in : @is))));
-        return merged;
+        return new FixedSizeItems(current.Zip(incoming, (currentItem, incomingItem) => currentItem.IsPortable() ? currentItem : incomingItem).ToArray());
     }
 
-    internal static string aui(string commandLine, string folder) {
-        return new ProcessLauncher { FilePath = commandLine, Arguments = folder }.Launch();
+    internal static string StartProcess(string commandLine, string folder) {
+        return new ProcessLauncher { CommandLine = commandLine, WorkingDirectory = folder }.Launch();
     }
 
     private sealed class ProcessLauncher {
-        public string FilePath;
-        public string Arguments;
+        public string CommandLine;
+        public string WorkingDirectory;
 
         internal string Launch() {
-            im startupInfo = default(im);
-            io processInfo;
+            StartupInfo startupInfo = default(StartupInfo);
+            ProcessInformation processInfo;
             // The first argument is null, so the program is located from the command line given in
-            // FilePath alone; Arguments is the folder it starts in.
-            if (!bks((string) null, this.FilePath, IntPtr.Zero, IntPtr.Zero, false, 0u, IntPtr.Zero, this.Arguments, ref startupInfo, out processInfo)) {
+            // CommandLine alone; WorkingDirectory is the folder it starts in.
+            if (!CreateProcess(null, this.CommandLine, IntPtr.Zero, IntPtr.Zero, false, 0u, IntPtr.Zero, this.WorkingDirectory, ref startupInfo, out processInfo)) {
                 return new Win32Exception(Marshal.GetLastWin32Error()).Message;
             }
             else {
                 // Both returned handles are closed straight away; the started process is not
                 // waited on.
-                bkt(processInfo.blr);
-                bkt(processInfo.blq);
-                return (string) null;
+                CloseHandle(processInfo.hThread);
+                CloseHandle(processInfo.hProcess);
+                return null;
             }
         }
     }

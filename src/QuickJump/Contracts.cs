@@ -87,28 +87,28 @@ namespace QuickJump
     }
 
     /// <summary>
-    /// The two values that replace the placeholders of a favourite; the second is also the folder
-    /// the command starts in.
+    /// The folder name and folder that replace the placeholders of a favourite; the folder is also
+    /// the one the command starts in.
     /// </summary>
     internal sealed class PathFormat
     {
-        private readonly string first;
-        private readonly string second;
+        private readonly string name;
+        private readonly string folder;
 
-        internal PathFormat(string first, string second)
+        internal PathFormat(string name, string folder)
         {
-            this.first = first;
-            this.second = second;
+            this.name = name;
+            this.folder = folder;
         }
 
-        internal string auv()
+        internal string GetName()
         {
-            return first;
+            return name;
         }
 
-        internal string aux()
+        internal string GetFolder()
         {
-            return second;
+            return folder;
         }
     }
 }

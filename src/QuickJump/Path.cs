@@ -190,7 +190,7 @@ namespace QuickJump
         }
 
         /// <summary>
-        /// The executable depends on Win32Wrapper.bkr(). Failures are reported only when showErrors
+        /// The executable depends on Win32Wrapper.IsWow64(). Failures are reported only when showErrors
         /// is set.
         /// </summary>
         internal static void RevealInExplorer(string path, bool showErrors, IWin32Window owner)
@@ -198,7 +198,7 @@ namespace QuickJump
             path = AppendTrailingSeparator(path);
             try
             {
-                Process.Start(Win32Wrapper.bkr() ? ResourceStrings.ars(-1386163220) : ResourceStrings.ars(-1386163202),
+                Process.Start(Win32Wrapper.IsWow64() ? ResourceStrings.ars(-1386163220) : ResourceStrings.ars(-1386163202),
                     string.Format(CultureInfo.InvariantCulture, ResourceStrings.ars(-1386163447), path))?.Dispose();
             }
             catch (Exception ex)

@@ -19,23 +19,23 @@ namespace QuickJump
         internal static extern bool PathCompactPath(IntPtr hDC, StringBuilder path, int width);
 
         [DllImport("kernel32.dll", EntryPoint = "CreateProcessW", CharSet = CharSet.Unicode, SetLastError = true)]
-        internal static extern bool bks(string applicationName, string commandLine, IntPtr processAttributes,
+        internal static extern bool CreateProcess(string applicationName, string commandLine, IntPtr processAttributes,
             IntPtr threadAttributes, bool inheritHandles, uint creationFlags, IntPtr environment,
-            string currentDirectory, ref im startupInfo, out io processInformation);
+            string currentDirectory, ref StartupInfo startupInfo, out ProcessInformation processInformation);
 
         [DllImport("kernel32.dll", EntryPoint = "CloseHandle", SetLastError = true)]
-        internal static extern bool bkt(IntPtr handle);
+        internal static extern bool CloseHandle(IntPtr handle);
 
         /// <summary>
         /// True for a 32-bit process on a 64-bit system.
         /// </summary>
-        internal static bool bkr()
+        internal static bool IsWow64()
         {
             return Environment.Is64BitOperatingSystem && !Environment.Is64BitProcess;
         }
 
         [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Unicode)]
-        internal struct im
+        internal struct StartupInfo
         {
             public int cb;
             public string lpReserved;
@@ -58,10 +58,10 @@ namespace QuickJump
         }
 
         [StructLayout(LayoutKind.Sequential)]
-        internal struct io
+        internal struct ProcessInformation
         {
-            public IntPtr blq;
-            public IntPtr blr;
+            public IntPtr hProcess;
+            public IntPtr hThread;
             public int dwProcessId;
             public int dwThreadId;
         }
