@@ -12,48 +12,48 @@ internal sealed class OptionFlags
         {
             if (arg.Equals(ResourceStrings.GetString(-1386152460), StringComparison.OrdinalIgnoreCase))
             {
-                _optionOne = true;
+                _setRunAtStartup = true;
             }
             else if (arg.Equals(ResourceStrings.GetString(-1386152467), StringComparison.OrdinalIgnoreCase))
             {
-                _optionTwo = true;
+                _startedAtLogon = true;
             }
             else if (arg.Equals(ResourceStrings.GetString(-1386152679), StringComparison.OrdinalIgnoreCase))
             {
-                _optionThree = true;
+                _registration = true;
             }
             else if (arg.Equals(ResourceStrings.GetString(-1386152701), StringComparison.OrdinalIgnoreCase))
             {
-                _optionFour = true;
+                _shortDelay = true;
             }
         }
     }
 
-    internal bool IsOptionOne()
+    internal bool IsSetRunAtStartup()
     {
-        return _optionOne;
+        return _setRunAtStartup;
     }
 
-    internal bool IsOptionTwo()
+    internal bool IsStartedAtLogon()
     {
-        return _optionTwo;
+        return _startedAtLogon;
     }
 
-    internal bool IsOptionThree()
+    internal bool IsRegistration()
     {
-        return _optionThree;
+        return _registration;
     }
 
-    internal bool IsOptionFour()
+    internal bool IsShortDelay()
     {
-        return _optionFour;
+        return _shortDelay;
     }
 
-    private readonly bool _optionOne;
+    private readonly bool _setRunAtStartup;
 
-    private readonly bool _optionTwo;
+    private readonly bool _startedAtLogon;
 
-    private readonly bool _optionThree;
+    private readonly bool _registration;
 
-    private readonly bool _optionFour;
+    private readonly bool _shortDelay;
 }

@@ -16,22 +16,22 @@ static class Program {
 
 		OptionFlags commandLineArguments = new OptionFlags(args);
 		// This option registers the program to run at startup and exits without starting the UI.
-		if ( commandLineArguments.IsOptionOne() ) {
+		if ( commandLineArguments.IsSetRunAtStartup() ) {
 			SystemHelper.SetRunAtStartup( AppHost.GetInstance().GetProductName(), true );
 			return;
 		}
-		// The framework check is skipped for the option-three path, which exits further down
+		// The framework check is skipped for the registration path, which exits further down
 		// before any UI is shown.
-		if ( !commandLineArguments.IsOptionThree() &&
+		if ( !commandLineArguments.IsRegistration() &&
 				 IsRequiredFrameworkMissing( AppHost.GetInstance().GetProductName() ) ) {
 			return;
 		}
-		if ( commandLineArguments.IsOptionTwo() ) {
+		if ( commandLineArguments.IsStartedAtLogon() ) {
 			// The 15-second wait happens before logging is configured, so nothing is logged during
 			// the delay.
 			Thread.Sleep( 15000 );
 		}
-		if ( commandLineArguments.IsOptionFour() ) {
+		if ( commandLineArguments.IsShortDelay() ) {
 			Thread.Sleep( 750 );
 		}
 		LogConfig.ConfigureLogging( LogFilePaths.LogFilePath( AppHost.GetInstance() ) );
@@ -44,7 +44,7 @@ static class Program {
 		               Environment.Version,
 		               Environment.OSVersion.VersionString,
 		               Environment.ProcessorCount );
-		if ( commandLineArguments.IsOptionThree() ) {
+		if ( commandLineArguments.IsRegistration() ) {
 			AuthService cmdLineShell = new AuthService( null, true );
 			cmdLineShell.apz();
 			return;

@@ -12,36 +12,36 @@ internal static class SettingsXml {
         XElement root = doc.Element(ResourceStrings.ars(-1386157574));
 
         // Only the first profile element is used; if there is none, Launcher.Default is used.
-        Launcher window = root.Elements(ResourceStrings.ars(-1386157799))
+        Launcher hotKey = root.Elements(ResourceStrings.ars(-1386157799))
             .Select(ProfileFromXml)
             .DefaultIfEmpty(Launcher.Default)
             .First();
 
-        XElement oldFilters = root.Element(ResourceStrings.ars(-1386157812));
+        XElement foldersElement = root.Element(ResourceStrings.ars(-1386157812));
         // A missing container element gives an empty array, never null, so Save can enumerate it.
-        WatchEntry[] filterPatterns = (oldFilters != null)
-            ? oldFilters.Elements().Select(BookmarkXml.FromElement).ToArray()
+        WatchEntry[] folders = (foldersElement != null)
+            ? foldersElement.Elements().Select(BookmarkXml.FromElement).ToArray()
             : null;
-        if (filterPatterns == null) filterPatterns = Array.Empty<WatchEntry>();
+        if (folders == null) folders = Array.Empty<WatchEntry>();
 
-        TextPair recent = root.Elements(ResourceStrings.ars(-1386157764))
+        TextPair opener = root.Elements(ResourceStrings.ars(-1386157764))
             .Select(PairFromXml)
             .DefaultIfEmpty(new TextPair())
             .First();
 
-        XElement filters = root.Element(ResourceStrings.ars(-1386157783));
-        Item[] filterRules = (filters != null)
-            ? filters.Elements().Select(FileIo.FromElement).ToArray()
+        XElement favoritesElement = root.Element(ResourceStrings.ars(-1386157783));
+        Item[] favorites = (favoritesElement != null)
+            ? favoritesElement.Elements().Select(FileIo.FromElement).ToArray()
             : null;
-        if (filterRules == null) filterRules = Array.Empty<Item>();
+        if (favorites == null) favorites = Array.Empty<Item>();
         // The rule count is normalised to exactly 5 by FixedSizeItems, whatever the file holds.
-        FixedSizeItems customFilters = new FixedSizeItems(filterRules);
+        FixedSizeItems favoriteItems = new FixedSizeItems(favorites);
 
         // A missing element defaults to true; a present element with text that isn't a boolean
         // throws FormatException.
-        bool tabsPosition = (bool?)root.Element(ResourceStrings.ars(-1386165339)) ?? true;
+        bool runOnStartup = (bool?)root.Element(ResourceStrings.ars(-1386165339)) ?? true;
 
-        return new Preferences() { Project = window, Records = filterPatterns, Workspace = recent, Options = customFilters, IsEnabled = tabsPosition };
+        return new Preferences() { HotKey = hotKey, Folders = folders, Opener = opener, Favorites = favoriteItems, RunOnStartup = runOnStartup };
     }
 
     /// <remarks>
@@ -50,11 +50,11 @@ internal static class SettingsXml {
     internal static void Save(string path, Preferences preferences) {
         XElement root = new XElement(ResourceStrings.ars(-1386157574));
 
-        root.Add(ProfileToXml(preferences.Project));
-        root.Add(new XElement(ResourceStrings.ars(-1386157812), preferences.Records.Select(BookmarkXml.ToElement)));
-        root.Add(PairToXml(preferences.Workspace));
-        root.Add(new XElement(ResourceStrings.ars(-1386157783), preferences.Options.GetItems().Select(FileIo.ToElement)));
-        root.Add(new XElement(ResourceStrings.ars(-1386165339), preferences.IsEnabled));
+        root.Add(ProfileToXml(preferences.HotKey));
+        root.Add(new XElement(ResourceStrings.ars(-1386157812), preferences.Folders.Select(BookmarkXml.ToElement)));
+        root.Add(PairToXml(preferences.Opener));
+        root.Add(new XElement(ResourceStrings.ars(-1386157783), preferences.Favorites.GetItems().Select(FileIo.ToElement)));
+        root.Add(new XElement(ResourceStrings.ars(-1386165339), preferences.RunOnStartup));
 
         // Overwrites the file at path; the root and element names must match those read in Load
         // for the file to load back.
@@ -84,10 +84,10 @@ internal static class SettingsXml {
     }
 
     internal static TextPair PairFromXml(XElement element) {
-        TextPair recent = new TextPair();
+        TextPair pair = new TextPair();
         // Missing children give null strings instead of throwing.
-        recent.Primary = (string)element.Element(ResourceStrings.ars(-1386157746));
-        recent.Secondary = (string)element.Element(ResourceStrings.ars(-1386162231));
-        return recent;
+        pair.Primary = (string)element.Element(ResourceStrings.ars(-1386157746));
+        pair.Secondary = (string)element.Element(ResourceStrings.ars(-1386162231));
+        return pair;
     }
 }

@@ -68,14 +68,14 @@ internal sealed class TrayIconForm : Form
         object sender,
         EventArgs e)
     {
-        this.session.ShowSettings(null);
+        this.session.ShowExportSettings(null);
     }
 
     private void SettingsMenuItem_Click(
         object sender,
         EventArgs e)
     {
-        this.session.ShowSettings(null);
+        this.session.ShowExportSettings(null);
     }
 
     private void ExitMenuItem_Click(

@@ -88,7 +88,7 @@ namespace QuickJump
       // The startup registration is synced before the early exit below, so it matches the setting
       // even when this run ends there.
       SystemHelper.SetRunAtStartup(AppHost.GetInstance().GetProductName(), settings.RunOnStartup);
-      if (flags.IsOptionTwo() && !settings.RunOnStartup)
+      if (flags.IsStartedAtLogon() && !settings.RunOnStartup)
       {
         return false;
       }
@@ -109,8 +109,8 @@ namespace QuickJump
         {
           ShowWelcomeWizard();
         }
-        // The option-two interval is 600000 ms (10 minutes). Otherwise it is 5000 ms (5 seconds).
-        int intervalMs = flags.IsOptionTwo() ? 600000 : 5000;
+        // At logon the interval is 600000 ms (10 minutes). Otherwise it is 5000 ms (5 seconds).
+        int intervalMs = flags.IsStartedAtLogon() ? 600000 : 5000;
         // ReadCount is converted from minutes to milliseconds. For example, 240 gives 240 * 60 *
         // 1000 = 14,400,000.
         scheduler = new PollingScheduler(watchConfig, entryStore, intervalMs, source.ReadCount(240) * 60 * 1000, source.IsHidden());
@@ -123,7 +123,7 @@ namespace QuickJump
       // A launcher from the settings source takes precedence over the hotkey fields stored in
       // Settings.
       RegisterHotKey(GetLauncher(settings));
-      scheduler.__ne3acd15cf7a91602f10b6c25();
+      scheduler.Start();
       folderWatcher = new FolderWatcher(watchConfig);
       folderWatcher.SetChangeSink(entryStore);
       // Every Save, including layout and wizard saves, rebinds the hotkey and re-syncs startup.
@@ -154,7 +154,7 @@ namespace QuickJump
 
       if (scheduler != null)
       {
-        scheduler.__n826e55ae6195b93124ffd8c2();
+        scheduler.Stop();
       }
 
       if (entryStore != null)
@@ -220,7 +220,7 @@ namespace QuickJump
         {
           // The scheduler is queried when the form calls this delegate, not when the form is
           // built.
-          return scheduler.__n4e84a1fc29825c9b08781140();
+          return scheduler.IsScanning();
         },
         !Settings.Default.NoDriveCheck,
         authService);
@@ -270,7 +270,7 @@ namespace QuickJump
         }
       }
     }
-    internal bool TryRunLookup(uint index, PathFormat format, IWin32Window owner)
+    internal bool TryRunFavorite(uint index, PathFormat format, IWin32Window owner)
     {
       // A null result means the path was handled. Any other string is an error to show.
       string errorMessage = pathResolver.GetPathByIndex(index, format);
@@ -318,7 +318,7 @@ namespace QuickJump
     {
       watchConfig.MarkAllPending();
     }
-    internal void ShowTroubleshooting(IWin32Window owner)
+    internal void ShowOptions(IWin32Window owner)
     {
       Form settingsForm = Application.OpenForms["SettingsForm"];
       if (settingsForm != null)
@@ -333,11 +333,11 @@ namespace QuickJump
       // The options dialog may have toggled the troubleshooting log, so it is reapplied here.
       LogConfig.SetDebugLogging(Settings.Default.TroubleshootingLog);
     }
-    internal void ShowSettings(IWin32Window owner)
+    internal void ShowExportSettings(IWin32Window owner)
     {
       SettingsDialogs.Export(owner, () => { return LoadPreferences(); });
     }
-    internal void ShowLog(IWin32Window owner)
+    internal void ShowImportSettings(IWin32Window owner)
     {
       SettingsDialogs.Import(owner, (preferences) =>
       {
@@ -399,11 +399,11 @@ namespace QuickJump
       };
       Preferences preferences = new Preferences
       {
-        Project = hotKey,
-        Records = watchConfig.GetEntries(),
-        Workspace = opener,
-        Options = pathResolver.GetItems(),
-        IsEnabled = settings.RunOnStartup
+        HotKey = hotKey,
+        Folders = watchConfig.GetEntries(),
+        Opener = opener,
+        Favorites = pathResolver.GetItems(),
+        RunOnStartup = settings.RunOnStartup
       };
       return preferences;
     }
@@ -426,25 +426,25 @@ namespace QuickJump
       return launcher;
     }
     /// <summary>
-    /// Null Project, Workspace or Options leave the current values untouched. Save fires
+    /// Null HotKey, Opener or Favorites leave the current values untouched. Save fires
     /// SettingsSaving before the folders are merged with replace = false.
     /// </summary>
     private void ApplyPreferences(Preferences preferences)
     {
       Settings settings = Settings.Default;
-      StoreLauncher(settings, preferences.Project);
-      if (preferences.Workspace != null)
+      StoreLauncher(settings, preferences.HotKey);
+      if (preferences.Opener != null)
       {
-        settings.FolderOpenerName = preferences.Workspace.Primary;
-        settings.FolderOpenerCustomValue = preferences.Workspace.Secondary;
+        settings.FolderOpenerName = preferences.Opener.Primary;
+        settings.FolderOpenerCustomValue = preferences.Opener.Secondary;
       }
-      if (preferences.Options != null)
+      if (preferences.Favorites != null)
       {
-        pathResolver.SetItems(preferences.Options);
+        pathResolver.SetItems(preferences.Favorites);
       }
-      settings.RunOnStartup = preferences.IsEnabled;
+      settings.RunOnStartup = preferences.RunOnStartup;
       settings.Save();
-      SaveFolders(preferences.Records, false);
+      SaveFolders(preferences.Folders, false);
     }
     private static void StoreLauncher(Settings settings, Launcher hotKey)
     {

@@ -76,8 +76,8 @@ namespace QuickJump
 
     internal interface IMigrationSource
     {
-        int __n8ec73b5e35de2f3990ca1de4();
-        IEnumerable<string> __na2df81e5340fdbd4d1b4c2e4(int fromVersion);
+        int GetTargetVersion();
+        IEnumerable<string> GetStatements(int fromVersion);
     }
 
     internal abstract class PageRecord

@@ -155,7 +155,7 @@ namespace QuickJump
         {
             Candidate candidate = GetSelected();
             if (candidate != null)
-                session.TryRunLookup(index, new PathFormat(candidate.GetName(), candidate.GetFilePath()), this);
+                session.TryRunFavorite(index, new PathFormat(candidate.GetName(), candidate.GetFilePath()), this);
         }
 
         private void UpdateStatus()
@@ -242,8 +242,8 @@ namespace QuickJump
             // lookupMenu
             // 
             this.lookupMenu.Items.Add("Folder locations...", null, (sender, e) => session.ShowFolderLocations(this));
-            this.lookupMenu.Items.Add("Options...", null, (sender, e) => session.ShowTroubleshooting(this));
-            this.lookupMenu.Items.Add("Import settings...", null, (sender, e) => session.ShowLog(this));
+            this.lookupMenu.Items.Add("Options...", null, (sender, e) => session.ShowOptions(this));
+            this.lookupMenu.Items.Add("Import settings...", null, (sender, e) => session.ShowImportSettings(this));
             this.lookupMenu.Items.Add("Rebuild index", null, (sender, e) => session.ClearCache());
             this.lookupMenu.Items.Add("About...", null, (sender, e) => session.ShowAboutBox(this));
             this.lookupMenu.Name = "lookupMenu";

@@ -11,11 +11,11 @@ namespace QuickJump
     /// </summary>
     internal abstract class Scheduler
     {
-        internal abstract void __ne3acd15cf7a91602f10b6c25();
+        internal abstract void Start();
 
-        internal abstract void __n826e55ae6195b93124ffd8c2();
+        internal abstract void Stop();
 
-        internal abstract bool __n4e84a1fc29825c9b08781140();
+        internal abstract bool IsScanning();
     }
 
     /// <summary>
@@ -43,18 +43,18 @@ namespace QuickJump
             _includeHidden = includeHidden;
         }
 
-        internal override void __ne3acd15cf7a91602f10b6c25()
+        internal override void Start()
         {
             _timer = new Timer(state => Poll(), null, _pollMs, _pollMs);
         }
 
-        internal override void __n826e55ae6195b93124ffd8c2()
+        internal override void Stop()
         {
             if (_timer != null)
                 _timer.Dispose();
         }
 
-        internal override bool __n4e84a1fc29825c9b08781140()
+        internal override bool IsScanning()
         {
             return _busy != 0;
         }

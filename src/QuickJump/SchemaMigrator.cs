@@ -16,13 +16,13 @@ namespace QuickJump
             using (IDbTransaction transaction = connection.BeginTransaction(IsolationLevel.Serializable))
             {
                 int currentVersion = GetSchemaVersion(connection, transaction);
-                if (currentVersion >= source.__n8ec73b5e35de2f3990ca1de4())
+                if (currentVersion >= source.GetTargetVersion())
                     return;
 
                 using (IDbCommand command = connection.CreateCommand())
                 {
                     command.Transaction = transaction;
-                    foreach (string sql in source.__na2df81e5340fdbd4d1b4c2e4(currentVersion))
+                    foreach (string sql in source.GetStatements(currentVersion))
                     {
                         command.CommandText = sql;
                         command.ExecuteNonQuery();
@@ -30,7 +30,7 @@ namespace QuickJump
 
                     // The version is written inside the same transaction, so a failed statement
                     // leaves the old version in place.
-                    SetSchemaVersion(connection, transaction, source.__n8ec73b5e35de2f3990ca1de4());
+                    SetSchemaVersion(connection, transaction, source.GetTargetVersion());
 
                     transaction.Commit();
                 }

@@ -101,7 +101,7 @@ public class FavoritesTests
             foreach (var (index, token) in new[] { (0u, -1386162205), (6u, -1386162205), (2u, -1386162418) })
             {
                 Func<string> message = Ui.MessageBox();
-                Assert.False(session.TryRunLookup(index, format, null));
+                Assert.False(session.TryRunFavorite(index, format, null));
                 Assert.Equal("The folder could not be opened: " + ResourceStrings.ars(token), message());
             }
 

@@ -47,7 +47,7 @@ public class HotKeyTests
         {
             bool enabled = true;
             Ui.When<OptionsForm>(form => { enabled = Ui.Field<TextBox>(form, "m_text_StartOnUserKey").Enabled; form.Close(); });
-            session.ShowTroubleshooting(null);
+            session.ShowOptions(null);
             Assert.False(enabled);
         }
         finally

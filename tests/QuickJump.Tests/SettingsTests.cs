@@ -93,7 +93,7 @@ public class SettingsTests
                 command.Text = "pwd";
                 Ui.Field<Button>(form, "btn_OK").PerformClick();
             });
-            session.ShowTroubleshooting(null);
+            session.ShowOptions(null);
             Assert.NotEmpty(keyError);
             Assert.Equal("", keyAfterError);
             Assert.True(commandShown);
@@ -126,7 +126,7 @@ public class SettingsTests
             Settings.Default.RunOnStartup = false;
             Settings.Default.Save();
             Ui.FileDialog(file);
-            session.ShowSettings(null);
+            session.ShowExportSettings(null);
             Assert.True(File.Exists(file));
 
             resolver.SetItems(new FixedSizeItems(new[] { Item.Create("echo changed", false) }));
@@ -137,7 +137,7 @@ public class SettingsTests
             session.SaveFolders(new[] { new WatchEntry { path = second, isEnabled = true } }, true);
 
             Ui.FileDialog(file);
-            session.ShowLog(null);
+            session.ShowImportSettings(null);
             Assert.Equal("K", Settings.Default.HotKeyQJKey);
             Assert.Equal("pwd", Settings.Default.FolderOpenerCustomValue);
             Assert.False(Settings.Default.RunOnStartup);
@@ -147,7 +147,7 @@ public class SettingsTests
             File.WriteAllText(file, "<broken");
             Func<string> error = Ui.MessageBox();
             Ui.FileDialog(file);
-            session.ShowLog(null);
+            session.ShowImportSettings(null);
             Assert.NotEmpty(error());
         }
         finally
@@ -162,10 +162,10 @@ public class SettingsTests
         string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xml");
         File.WriteAllText(file, "<" + ResourceStrings.ars(-1386157574) + " />");
         Preferences preferences = SettingsXml.Load(file);
-        Assert.Same(Launcher.Default, preferences.Project);
-        Assert.Empty(preferences.Records);
-        Assert.All(preferences.Options.GetItems(), item => Assert.Same(Item.Empty, item));
-        Assert.True(preferences.IsEnabled);
+        Assert.Same(Launcher.Default, preferences.HotKey);
+        Assert.Empty(preferences.Folders);
+        Assert.All(preferences.Favorites.GetItems(), item => Assert.Same(Item.Empty, item));
+        Assert.True(preferences.RunOnStartup);
     }
 
     [Fact]

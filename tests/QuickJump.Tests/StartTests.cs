@@ -44,8 +44,8 @@ public class StartTests
     public void SwitchesMatchWholeAndIgnoringCase()
     {
         var flags = new OptionFlags(new[] { ResourceStrings.GetString(-1386152460).ToLowerInvariant(), ResourceStrings.GetString(-1386152701) + "x" });
-        Assert.True(flags.IsOptionOne());
-        Assert.False(flags.IsOptionFour());
+        Assert.True(flags.IsSetRunAtStartup());
+        Assert.False(flags.IsShortDelay());
     }
 
     [Fact]
@@ -60,7 +60,7 @@ public class StartTests
     }
 
     [Fact]
-    public void OptionTwoEndsTheStartWhenRunOnStartupIsOff()
+    public void AStartAtLogonEndsWhenRunOnStartupIsOff()
     {
         Ui.Start().Stop();
         Settings.Default.RunOnStartup = false;
