@@ -25,7 +25,7 @@ internal sealed partial class PathResolver {
         if (index == 0u || index > this.items.GetItems().Length)
             return string.Format(CultureInfo.InvariantCulture, ResourceStrings.ars(-1386162205), index);
         Item item = this.items.GetItems()[index - 1];
-        // Entries rejected by amd yield a message naming the slot rather than a path.
+        // Entries without a data folder yield a message naming the slot rather than a path.
         return !item.HasDataFolder() ? string.Format(CultureInfo.InvariantCulture, ResourceStrings.ars(-1386162418), index) : PathResolver.FormatPath(item, format);
     }
 
