@@ -43,11 +43,11 @@ internal sealed class ArgumentSpec {
         // Every part except the last must be a recognised prefix; a repeated prefix is allowed and
         // sets its flag again. Any other part rejects the whole text.
         foreach (string part in parts.Take(parts.Length - 1)) {
-            if (part == ResourceStrings.ars(-1386159686)) {
+            if (part == ResourceStrings.GetString(-1386159686)) {
                 nameOnly = true;
                 continue;
             }
-            if (part == ResourceStrings.ars(-1386159697)) {
+            if (part == ResourceStrings.GetString(-1386159697)) {
                 excluding = true;
                 continue;
             }

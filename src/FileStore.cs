@@ -14,8 +14,8 @@ sealed class FileStore : ConfigStore {
 		// The save runs in the background, and the items are read when the call is made, not when
 		// the write happens.
 		BackgroundRunner.RunInBackground(() => FileIo.WriteFile(filePath, data.GetItems()),
-			ResourceStrings.ars(-1386164069),
-			ResourceStrings.ars(-1386164042));
+			ResourceStrings.GetString(-1386164069),
+			ResourceStrings.GetString(-1386164042));
 	}
 
 	public FixedSizeItems Fetch() {

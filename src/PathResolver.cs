@@ -23,24 +23,24 @@ internal sealed partial class PathResolver {
         // Slots are numbered from 1; zero or past the end yields a formatted message instead of a
         // path.
         if (index == 0u || index > this.items.GetItems().Length)
-            return string.Format(CultureInfo.InvariantCulture, ResourceStrings.ars(-1386162205), index);
+            return string.Format(CultureInfo.InvariantCulture, ResourceStrings.GetString(-1386162205), index);
         Item item = this.items.GetItems()[index - 1];
         // Entries without a data folder yield a message naming the slot rather than a path.
-        return !item.HasDataFolder() ? string.Format(CultureInfo.InvariantCulture, ResourceStrings.ars(-1386162418), index) : PathResolver.FormatPath(item, format);
+        return !item.HasDataFolder() ? string.Format(CultureInfo.InvariantCulture, ResourceStrings.GetString(-1386162418), index) : PathResolver.FormatPath(item, format);
     }
 
     internal static string FormatPath(Item item, PathFormat format) {
         if (item == null || !item.HasDataFolder())
-            return ResourceStrings.ars(-1386162351);
+            return ResourceStrings.GetString(-1386162351);
         // The second PathFormat value is used both as a placeholder replacement and as the extra
         // argument to StartProcess.
         return PathResolver.StartProcess(PathResolver.ExpandPlaceholders(item, format), format.GetFolder());
     }
 
     private static string ExpandPlaceholders(Item item, PathFormat format) {
-        string oldValue = ResourceStrings.ars(-1386162308);
+        string oldValue = ResourceStrings.GetString(-1386162308);
         string newValue = format.GetName();
-        string oldValue2 = ResourceStrings.ars(-1386162321);
+        string oldValue2 = ResourceStrings.GetString(-1386162321);
         string newValue2 = format.GetFolder();
         // The two placeholders are replaced in order, so text produced by the first replacement
         // can itself be matched by the second.

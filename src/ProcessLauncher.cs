@@ -6,7 +6,7 @@ internal sealed class ProcessLauncher : NamedItem
 	[SpecialName]
 	public string Title()
 	{
-		return ResourceStrings.ars(-1386161752);
+		return ResourceStrings.GetString(-1386161752);
 	}
 
 	[SpecialName]

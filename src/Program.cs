@@ -11,7 +11,7 @@ static class Program {
 	/// </summary>
 	[STAThread]
 	static void Main(String[] args) {
-		AppHost.Initialize( ResourceStrings.ars(-1386154917), ResourceStrings.ars(-1386163250) );
+		AppHost.Initialize( ResourceStrings.GetString(-1386154917), ResourceStrings.GetString(-1386163250) );
 		AssemblyResolver.RegisterResolver();
 
 		OptionFlags commandLineArguments = new OptionFlags(args);
@@ -35,9 +35,9 @@ static class Program {
 			Thread.Sleep( 750 );
 		}
 		LogConfig.ConfigureLogging( LogFilePaths.LogFilePath( AppHost.GetInstance() ) );
-		var log = log4net.LogManager.GetLogger( ResourceStrings.ars(-1386154935) );
-		var copyrightYear = ResourceStrings.ars(-1386154893);
-		log.InfoFormat(CultureInfo.InvariantCulture, ResourceStrings.ars(-1386154885),
+		var log = log4net.LogManager.GetLogger( ResourceStrings.GetString(-1386154935) );
+		var copyrightYear = ResourceStrings.GetString(-1386154893);
+		log.InfoFormat(CultureInfo.InvariantCulture, ResourceStrings.GetString(-1386154885),
 		               SystemHelper.GetAppVersion(),
 		               CultureInfo.CurrentCulture.Name,
 		               copyrightYear,
@@ -53,9 +53,9 @@ static class Program {
 		bool createdNew;
 		// The named mutex is created already owned; a second process sees createdNew false and
 		// exits after showing a message.
-		Mutex instanceMarker = new Mutex( true, ResourceStrings.ars(-1386154586), out createdNew );
+		Mutex instanceMarker = new Mutex( true, ResourceStrings.GetString(-1386154586), out createdNew );
 		if ( !createdNew ) {
-			MessageBox.Show( ResourceStrings.ars(-1386154539), ResourceStrings.ars(-1386163250) );
+			MessageBox.Show( ResourceStrings.GetString(-1386154539), ResourceStrings.GetString(-1386163250) );
 			return;
 		}
 
@@ -72,7 +72,7 @@ static class Program {
 		// release the single-instance lock while the tray form is still running.
 		GC.KeepAlive( instanceMarker );
 
-		log.InfoFormat( ResourceStrings.ars(-1386154746), SystemHelper.GetAppVersion(), copyrightYear );
+		log.InfoFormat( ResourceStrings.GetString(-1386154746), SystemHelper.GetAppVersion(), copyrightYear );
 	}
 
 	private static Boolean IsRequiredFrameworkMissing( String caption ) {
@@ -81,8 +81,8 @@ static class Program {
 		if ( Environment.Version.Major > 2 ) {
 			return false;
 		}
-		if ( Type.GetType( ResourceStrings.ars(-1386154693), false ) == null ) {
-			MessageBox.Show( ResourceStrings.ars(-1386154357), caption );
+		if ( Type.GetType( ResourceStrings.GetString(-1386154693), false ) == null ) {
+			MessageBox.Show( ResourceStrings.GetString(-1386154357), caption );
 			return true;
 		}
 		return false;
@@ -91,7 +91,7 @@ static class Program {
 	private static Boolean IsBeforeExpiry() {
 		DateTime currentDate = DateTime.Now;
 		if ( currentDate.Year > 2009 || ( currentDate.Year == 2009 && currentDate.Month >= 10 ) ) {
-			MessageBox.Show( ResourceStrings.ars(-1386154382), ResourceStrings.ars(-1386163250), MessageBoxButtons.OK, MessageBoxIcon.Asterisk );
+			MessageBox.Show( ResourceStrings.GetString(-1386154382), ResourceStrings.GetString(-1386163250), MessageBoxButtons.OK, MessageBoxIcon.Asterisk );
 			return false;
 		}
 		return true;

@@ -37,7 +37,7 @@ internal sealed class SearchRanker
 	internal List<Candidate> SortByRank(List<Candidate> candidates, string query)
 	{
 		this.query = query;
-		this.hasPhrase = query.Contains(ResourceStrings.ars(-1386163310));
+		this.hasPhrase = query.Contains(ResourceStrings.GetString(-1386163310));
 		this.terms = query.Split(SearchRanker.separators, StringSplitOptions.RemoveEmptyEntries);
 		foreach (Candidate candidate in candidates)
 		{

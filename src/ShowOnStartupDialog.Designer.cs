@@ -55,12 +55,12 @@ sealed class ShowOnStartupDialog : BaseForm {
 
 	void lbl_UpLink_LinkClicked(Object sender, LinkLabelLinkClickedEventArgs e)
 	{
-		SystemHelper.OpenTarget(ResourceStrings.ars(-1386157709)+SystemHelper.GetAppVersion());
+		SystemHelper.OpenTarget(ResourceStrings.GetString(-1386157709)+SystemHelper.GetAppVersion());
 	}
 
 	void lbl_NotifyUpLink_Click(Object sender, EventArgs e)
 	{
-		SystemHelper.OpenTarget(ResourceStrings.ars(-1386157709)+SystemHelper.GetAppVersion());
+		SystemHelper.OpenTarget(ResourceStrings.GetString(-1386157709)+SystemHelper.GetAppVersion());
 	}
 
 	protected override void Dispose(Boolean disposing) {
@@ -98,16 +98,16 @@ sealed class ShowOnStartupDialog : BaseForm {
 		// 
 		this.btnOpenAppData.DialogResult = System.Windows.Forms.DialogResult.Cancel;
 		this.btnOpenAppData.Location = new System.Drawing.Point(447, 271);
-		this.btnOpenAppData.Name = ResourceStrings.ars(-1386157388);
+		this.btnOpenAppData.Name = ResourceStrings.GetString(-1386157388);
 		this.btnOpenAppData.Size = new System.Drawing.Size(97, 27);
 		this.btnOpenAppData.TabIndex = 25;
-		this.btnOpenAppData.Text = ResourceStrings.ars(-1386157402);
+		this.btnOpenAppData.Text = ResourceStrings.GetString(-1386157402);
 		this.btnOpenAppData.UseVisualStyleBackColor = true;
 		// 
 		// pictureBox1
 		// 
 		this.pictureBox1.Location = new System.Drawing.Point(12, 12);
-		this.pictureBox1.Name = ResourceStrings.ars(-1386167715);
+		this.pictureBox1.Name = ResourceStrings.GetString(-1386167715);
 		this.pictureBox1.Size = new System.Drawing.Size(75, 74);
 		this.pictureBox1.TabIndex = 17;
 		this.pictureBox1.TabStop = false;
@@ -117,69 +117,69 @@ sealed class ShowOnStartupDialog : BaseForm {
 		this.statusStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
 															this.lbl_NotifyUpLink});
 		this.statusStrip1.Location = new System.Drawing.Point(0, 301);
-		this.statusStrip1.Name = ResourceStrings.ars(-1386153098);
+		this.statusStrip1.Name = ResourceStrings.GetString(-1386153098);
 		this.statusStrip1.Padding = new System.Windows.Forms.Padding(1, 0, 16, 0);
 		this.statusStrip1.Size = new System.Drawing.Size(556, 22);
 		this.statusStrip1.TabIndex = 29;
-		this.statusStrip1.Text = ResourceStrings.ars(-1386153098);
+		this.statusStrip1.Text = ResourceStrings.GetString(-1386153098);
 		// 
 		// lbl_NotifyUpLink
 		// 
-		this.lbl_NotifyUpLink.Font = new System.Drawing.Font(ResourceStrings.ars(-1386164841), 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+		this.lbl_NotifyUpLink.Font = new System.Drawing.Font(ResourceStrings.GetString(-1386164841), 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 		this.lbl_NotifyUpLink.IsLink = true;
 		this.lbl_NotifyUpLink.LinkBehavior = System.Windows.Forms.LinkBehavior.HoverUnderline;
-		this.lbl_NotifyUpLink.Name = ResourceStrings.ars(-1386157355);
+		this.lbl_NotifyUpLink.Name = ResourceStrings.GetString(-1386157355);
 		this.lbl_NotifyUpLink.Size = new System.Drawing.Size(539, 17);
 		this.lbl_NotifyUpLink.Spring = true;
-		this.lbl_NotifyUpLink.Text = ResourceStrings.ars(-1386157367);
+		this.lbl_NotifyUpLink.Text = ResourceStrings.GetString(-1386157367);
 		this.lbl_NotifyUpLink.Click += new System.EventHandler(this.lbl_NotifyUpLink_Click);
 		// 
 		// chkDismissUpdate
 		// 
 		this.chkDismissUpdate.AutoSize = true;
 		this.chkDismissUpdate.Location = new System.Drawing.Point(12, 279);
-		this.chkDismissUpdate.Name = ResourceStrings.ars(-1386157566);
+		this.chkDismissUpdate.Name = ResourceStrings.GetString(-1386157566);
 		this.chkDismissUpdate.Size = new System.Drawing.Size(184, 19);
 		this.chkDismissUpdate.TabIndex = 26;
-		this.chkDismissUpdate.Text = ResourceStrings.ars(-1386157506);
+		this.chkDismissUpdate.Text = ResourceStrings.GetString(-1386157506);
 		this.chkDismissUpdate.UseVisualStyleBackColor = true;
 		// 
 		// label1
 		// 
-		this.label1.Font = new System.Drawing.Font(ResourceStrings.ars(-1386164841), 9.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+		this.label1.Font = new System.Drawing.Font(ResourceStrings.GetString(-1386164841), 9.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 		this.label1.Location = new System.Drawing.Point(12, 213);
-		this.label1.Name = ResourceStrings.ars(-1386157499);
+		this.label1.Name = ResourceStrings.GetString(-1386157499);
 		this.label1.Size = new System.Drawing.Size(531, 20);
 		this.label1.TabIndex = 23;
-		this.label1.Text = ResourceStrings.ars(-1386157496);
+		this.label1.Text = ResourceStrings.GetString(-1386157496);
 		this.label1.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
 		// 
 		// bntOK
 		// 
-		this.bntOK.Font = new System.Drawing.Font(ResourceStrings.ars(-1386164841), 9.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+		this.bntOK.Font = new System.Drawing.Font(ResourceStrings.GetString(-1386164841), 9.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 		this.bntOK.Location = new System.Drawing.Point(63, 124);
-		this.bntOK.Name = ResourceStrings.ars(-1386157134);
+		this.bntOK.Name = ResourceStrings.GetString(-1386157134);
 		this.bntOK.Size = new System.Drawing.Size(440, 27);
 		this.bntOK.TabIndex = 22;
-		this.bntOK.Text = ResourceStrings.ars(-1386157098);
+		this.bntOK.Text = ResourceStrings.GetString(-1386157098);
 		this.bntOK.UseVisualStyleBackColor = true;
 		this.bntOK.Click += new System.EventHandler(this.btnOpenAppData_Click);
 		// 
 		// lblProgramInfo
 		// 
-		this.lblProgramInfo.Font = new System.Drawing.Font(ResourceStrings.ars(-1386164841), 14.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+		this.lblProgramInfo.Font = new System.Drawing.Font(ResourceStrings.GetString(-1386164841), 14.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 		this.lblProgramInfo.Location = new System.Drawing.Point(12, 14);
-		this.lblProgramInfo.Name = ResourceStrings.ars(-1386162536);
+		this.lblProgramInfo.Name = ResourceStrings.GetString(-1386162536);
 		this.lblProgramInfo.Size = new System.Drawing.Size(528, 28);
 		this.lblProgramInfo.TabIndex = 16;
-		this.lblProgramInfo.Text = ResourceStrings.ars(-1386157281);
+		this.lblProgramInfo.Text = ResourceStrings.GetString(-1386157281);
 		this.lblProgramInfo.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
 		// 
 		// pnlUseince
 		// 
 		this.pnlUseince.Controls.Add(this.lblUsince);
 		this.pnlUseince.Location = new System.Drawing.Point(12, 96);
-		this.pnlUseince.Name = ResourceStrings.ars(-1386163988);
+		this.pnlUseince.Name = ResourceStrings.GetString(-1386163988);
 		this.pnlUseince.Size = new System.Drawing.Size(532, 20);
 		this.pnlUseince.TabIndex = 30;
 		// 
@@ -187,10 +187,10 @@ sealed class ShowOnStartupDialog : BaseForm {
 		// 
 		this.lblUsince.Dock = System.Windows.Forms.DockStyle.Fill;
 		this.lblUsince.Location = new System.Drawing.Point(0, 0);
-		this.lblUsince.Name = ResourceStrings.ars(-1386163723);
+		this.lblUsince.Name = ResourceStrings.GetString(-1386163723);
 		this.lblUsince.Size = new System.Drawing.Size(532, 20);
 		this.lblUsince.TabIndex = 0;
-		this.lblUsince.Text = ResourceStrings.ars(-1386157261);
+		this.lblUsince.Text = ResourceStrings.GetString(-1386157261);
 		this.lblUsince.TextAlign = System.Drawing.ContentAlignment.TopCenter;
 		// 
 		// tlpTitleVersion
@@ -200,7 +200,7 @@ sealed class ShowOnStartupDialog : BaseForm {
 		this.tlpTitleVersion.Controls.Add(this.lblAppTitle, 0, 0);
 		this.tlpTitleVersion.Controls.Add(this.lblAppVersion, 0, 1);
 		this.tlpTitleVersion.Location = new System.Drawing.Point(12, 50);
-		this.tlpTitleVersion.Name = ResourceStrings.ars(-1386160297);
+		this.tlpTitleVersion.Name = ResourceStrings.GetString(-1386160297);
 		this.tlpTitleVersion.RowCount = 2;
 		this.tlpTitleVersion.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 50F));
 		this.tlpTitleVersion.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 50F));
@@ -213,20 +213,20 @@ sealed class ShowOnStartupDialog : BaseForm {
 		this.lblAppTitle.AutoSize = true;
 		this.lblAppTitle.Dock = System.Windows.Forms.DockStyle.Fill;
 		this.lblAppTitle.Location = new System.Drawing.Point(3, 0);
-		this.lblAppTitle.Name = ResourceStrings.ars(-1386162515);
+		this.lblAppTitle.Name = ResourceStrings.GetString(-1386162515);
 		this.lblAppTitle.Size = new System.Drawing.Size(526, 15);
 		this.lblAppTitle.TabIndex = 0;
-		this.lblAppTitle.Text = ResourceStrings.ars(-1386157185);
+		this.lblAppTitle.Text = ResourceStrings.GetString(-1386157185);
 		this.lblAppTitle.TextAlign = System.Drawing.ContentAlignment.TopCenter;
 		// 
 		// lblAppVersion
 		// 
 		this.lblAppVersion.Dock = System.Windows.Forms.DockStyle.Fill;
 		this.lblAppVersion.Location = new System.Drawing.Point(3, 15);
-		this.lblAppVersion.Name = ResourceStrings.ars(-1386163885);
+		this.lblAppVersion.Name = ResourceStrings.GetString(-1386163885);
 		this.lblAppVersion.Size = new System.Drawing.Size(526, 15);
 		this.lblAppVersion.TabIndex = 1;
-		this.lblAppVersion.Text = ResourceStrings.ars(-1386179408);
+		this.lblAppVersion.Text = ResourceStrings.GetString(-1386179408);
 		this.lblAppVersion.TextAlign = System.Drawing.ContentAlignment.TopCenter;
 		// 
 		// tlpCopyright
@@ -236,7 +236,7 @@ sealed class ShowOnStartupDialog : BaseForm {
 		this.tlpCopyright.Controls.Add(this.lblCopyright1, 0, 0);
 		this.tlpCopyright.Controls.Add(this.lblCopyright2, 0, 1);
 		this.tlpCopyright.Location = new System.Drawing.Point(18, 160);
-		this.tlpCopyright.Name = ResourceStrings.ars(-1386179384);
+		this.tlpCopyright.Name = ResourceStrings.GetString(-1386179384);
 		this.tlpCopyright.RowCount = 2;
 		this.tlpCopyright.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 50F));
 		this.tlpCopyright.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 50F));
@@ -248,20 +248,20 @@ sealed class ShowOnStartupDialog : BaseForm {
 		this.lblCopyright1.AutoSize = true;
 		this.lblCopyright1.Dock = System.Windows.Forms.DockStyle.Fill;
 		this.lblCopyright1.Location = new System.Drawing.Point(3, 0);
-		this.lblCopyright1.Name = ResourceStrings.ars(-1386163527);
+		this.lblCopyright1.Name = ResourceStrings.GetString(-1386163527);
 		this.lblCopyright1.Size = new System.Drawing.Size(520, 15);
 		this.lblCopyright1.TabIndex = 0;
-		this.lblCopyright1.Text = ResourceStrings.ars(-1386179360);
+		this.lblCopyright1.Text = ResourceStrings.GetString(-1386179360);
 		this.lblCopyright1.TextAlign = System.Drawing.ContentAlignment.TopCenter;
 		// 
 		// lblCopyright2
 		// 
 		this.lblCopyright2.Dock = System.Windows.Forms.DockStyle.Fill;
 		this.lblCopyright2.Location = new System.Drawing.Point(3, 15);
-		this.lblCopyright2.Name = ResourceStrings.ars(-1386179509);
+		this.lblCopyright2.Name = ResourceStrings.GetString(-1386179509);
 		this.lblCopyright2.Size = new System.Drawing.Size(520, 15);
 		this.lblCopyright2.TabIndex = 1;
-		this.lblCopyright2.Text = ResourceStrings.ars(-1386179458);
+		this.lblCopyright2.Text = ResourceStrings.GetString(-1386179458);
 		this.lblCopyright2.TextAlign = System.Drawing.ContentAlignment.TopCenter;
 		// 
 		// ShowOnStartupDialog
@@ -283,9 +283,9 @@ sealed class ShowOnStartupDialog : BaseForm {
 		this.Controls.Add(this.lblProgramInfo);
 		this.MaximizeBox = false;
 		this.MinimizeBox = false;
-		this.Name = ResourceStrings.ars(-1386179109);
+		this.Name = ResourceStrings.GetString(-1386179109);
 		this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
-		this.Text = ResourceStrings.ars(-1386179083);
+		this.Text = ResourceStrings.GetString(-1386179083);
 		this.Load += new System.EventHandler(this.aboutBox_Load);
 		((System.ComponentModel.ISupportInitialize)(this.pictureBox1)).EndInit();
 		this.statusStrip1.ResumeLayout(false);

@@ -60,9 +60,9 @@ namespace QuickJump
             AutoScaleDimensions = new SizeF(7f, 15f);
             AutoScaleMode = AutoScaleMode.Font;
             ClientSize = new Size(331, 301);
-            Font = new Font(ResourceStrings.ars(-1386164841), 9f, FontStyle.Regular, GraphicsUnit.Point, 0);
-            Name = ResourceStrings.ars(-1386152729);
-            Text = ResourceStrings.ars(-1386152729);
+            Font = new Font(ResourceStrings.GetString(-1386164841), 9f, FontStyle.Regular, GraphicsUnit.Point, 0);
+            Name = ResourceStrings.GetString(-1386152729);
+            Text = ResourceStrings.GetString(-1386152729);
 
             ResumeLayout(false);
         }

@@ -15,7 +15,7 @@ namespace QuickJump
     {
         private SQLiteConnection connection;
 
-        private readonly ILog log = LogManager.GetLogger(ResourceStrings.ars(-1386159289));
+        private readonly ILog log = LogManager.GetLogger(ResourceStrings.GetString(-1386159289));
 
         public CacheStore()
         {
@@ -30,10 +30,10 @@ namespace QuickJump
             {
                 using (SQLiteCommand command = new SQLiteCommand(connection))
                 {
-                    command.CommandText = ResourceStrings.ars(-1386159287);
-                    command.Parameters.AddWithValue(ResourceStrings.ars(-1386156975), key);
-                    command.Parameters.AddWithValue(ResourceStrings.ars(-1386156966), value);
-                    command.Parameters.AddWithValue(ResourceStrings.ars(-1386156977), DateTime.UtcNow.Ticks);
+                    command.CommandText = ResourceStrings.GetString(-1386159287);
+                    command.Parameters.AddWithValue(ResourceStrings.GetString(-1386156975), key);
+                    command.Parameters.AddWithValue(ResourceStrings.GetString(-1386156966), value);
+                    command.Parameters.AddWithValue(ResourceStrings.GetString(-1386156977), DateTime.UtcNow.Ticks);
                     command.ExecuteNonQuery();
                 }
 
@@ -47,9 +47,9 @@ namespace QuickJump
         /// </summary>
         private static string QuoteIdentifier(string name)
         {
-            string quote = ResourceStrings.ars(-1386156932);
-            string escaped = name.Replace(ResourceStrings.ars(-1386156932), ResourceStrings.ars(-1386156956));
-            return quote + escaped + ResourceStrings.ars(-1386156932);
+            string quote = ResourceStrings.GetString(-1386156932);
+            string escaped = name.Replace(ResourceStrings.GetString(-1386156932), ResourceStrings.GetString(-1386156956));
+            return quote + escaped + ResourceStrings.GetString(-1386156932);
         }
 
         /// <summary>
@@ -60,8 +60,8 @@ namespace QuickJump
         {
             using (SQLiteCommand command = new SQLiteCommand(connection))
             {
-                command.CommandText = ResourceStrings.ars(-1386156945);
-                command.Parameters.AddWithValue(ResourceStrings.ars(-1386156569), prefix + ResourceStrings.ars(-1386160955));
+                command.CommandText = ResourceStrings.GetString(-1386156945);
+                command.Parameters.AddWithValue(ResourceStrings.GetString(-1386156569), prefix + ResourceStrings.GetString(-1386160955));
                 using (DbDataReader reader = command.ExecuteReader())
                 {
                     while (reader.Read())
@@ -99,7 +99,7 @@ namespace QuickJump
         /// </summary>
         internal void Initialize()
         {
-            string filePath = AppHost.GetInstance().GetFilePath(ResourceStrings.ars(-1386156780), true);
+            string filePath = AppHost.GetInstance().GetFilePath(ResourceStrings.GetString(-1386156780), true);
 
             for (int attempt = 0; attempt < 2; attempt++)
             {
@@ -109,7 +109,7 @@ namespace QuickJump
                 }
                 catch (Exception ex)
                 {
-                    log.Debug(ResourceStrings.ars(-1386156797), ex);
+                    log.Debug(ResourceStrings.GetString(-1386156797), ex);
                     if (connection != null)
                     {
                         connection.Close();
@@ -140,17 +140,17 @@ namespace QuickJump
         private static string BuildConnectionString(string filePath)
         {
             DbConnectionStringBuilder builder = new DbConnectionStringBuilder();
-            builder.Add(ResourceStrings.ars(-1386156751), filePath);
-            builder.Add(ResourceStrings.ars(-1386156765), ResourceStrings.ars(-1386156707));
-            builder.Add(ResourceStrings.ars(-1386156729), ResourceStrings.ars(-1386156686));
-            builder.Add(ResourceStrings.ars(-1386156698), 4096);
+            builder.Add(ResourceStrings.GetString(-1386156751), filePath);
+            builder.Add(ResourceStrings.GetString(-1386156765), ResourceStrings.GetString(-1386156707));
+            builder.Add(ResourceStrings.GetString(-1386156729), ResourceStrings.GetString(-1386156686));
+            builder.Add(ResourceStrings.GetString(-1386156698), 4096);
             return builder.ConnectionString;
         }
 
         private bool SchemaExists()
         {
             bool exists = false;
-            using (SQLiteCommand command = new SQLiteCommand(ResourceStrings.ars(-1386156394)))
+            using (SQLiteCommand command = new SQLiteCommand(ResourceStrings.GetString(-1386156394)))
             {
                 command.Connection = connection;
                 object result = command.ExecuteScalar();
@@ -174,7 +174,7 @@ namespace QuickJump
                     command.CommandText = GetSchemaSql();
                     command.ExecuteNonQuery();
 
-                    command.CommandText = ResourceStrings.ars(-1386156361);
+                    command.CommandText = ResourceStrings.GetString(-1386156361);
                     command.ExecuteNonQuery();
                 }
 
@@ -184,7 +184,7 @@ namespace QuickJump
 
         private static string GetSchemaSql()
         {
-            return ResourceStrings.ars(-1386156335);
+            return ResourceStrings.GetString(-1386156335);
         }
 
         public void Dispose()

@@ -41,7 +41,7 @@ namespace QuickJump
                     return onSecond(second);
             }
 
-            string message = ResourceStrings.ars(-1386178677);
+            string message = ResourceStrings.GetString(-1386178677);
             throw new InvalidOperationException(message + kind.ToString());
         }
 
@@ -57,7 +57,7 @@ namespace QuickJump
                     return;
             }
 
-            string message = ResourceStrings.ars(-1386178677);
+            string message = ResourceStrings.GetString(-1386178677);
             throw new InvalidOperationException(message + kind.ToString());
         }
     }
@@ -127,7 +127,7 @@ namespace QuickJump
             }
             catch (Exception ex)
             {
-                LogConfig.LogError(ResourceStrings.ars(-1386163302), ResourceStrings.ars(-1386163316), ex);
+                LogConfig.LogError(ResourceStrings.GetString(-1386163302), ResourceStrings.GetString(-1386163316), ex);
             }
         }
 
@@ -143,7 +143,7 @@ namespace QuickJump
             }
             catch (Exception ex)
             {
-                LogConfig.LogError(ResourceStrings.ars(-1386163302), ResourceStrings.ars(-1386163279), ex);
+                LogConfig.LogError(ResourceStrings.GetString(-1386163302), ResourceStrings.GetString(-1386163279), ex);
             }
         }
 
@@ -183,8 +183,8 @@ namespace QuickJump
             {
                 if (showErrors)
                 {
-                    string message = string.Format(CultureInfo.InvariantCulture, ResourceStrings.ars(-1386163269), path, ex.Message);
-                    MessageBox.Show(owner, message, ResourceStrings.ars(-1386163250), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                    string message = string.Format(CultureInfo.InvariantCulture, ResourceStrings.GetString(-1386163269), path, ex.Message);
+                    MessageBox.Show(owner, message, ResourceStrings.GetString(-1386163250), MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 }
             }
         }
@@ -198,15 +198,15 @@ namespace QuickJump
             path = AppendTrailingSeparator(path);
             try
             {
-                Process.Start(Win32Wrapper.IsWow64() ? ResourceStrings.ars(-1386163220) : ResourceStrings.ars(-1386163202),
-                    string.Format(CultureInfo.InvariantCulture, ResourceStrings.ars(-1386163447), path))?.Dispose();
+                Process.Start(Win32Wrapper.IsWow64() ? ResourceStrings.GetString(-1386163220) : ResourceStrings.GetString(-1386163202),
+                    string.Format(CultureInfo.InvariantCulture, ResourceStrings.GetString(-1386163447), path))?.Dispose();
             }
             catch (Exception ex)
             {
                 if (showErrors)
                 {
-                    string message = string.Format(CultureInfo.InvariantCulture, ResourceStrings.ars(-1386163364), ex.Message);
-                    MessageBox.Show(owner, message, ResourceStrings.ars(-1386163250), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                    string message = string.Format(CultureInfo.InvariantCulture, ResourceStrings.GetString(-1386163364), ex.Message);
+                    MessageBox.Show(owner, message, ResourceStrings.GetString(-1386163250), MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 }
             }
         }

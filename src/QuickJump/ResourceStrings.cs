@@ -13,14 +13,9 @@ namespace QuickJump
         internal const string FailedToUpdateRun = "FailedToUpdateRun";
         internal const string RegistryAcc = "RegistryAccess";
 
-        internal static string ars(int id)
-        {
-            return "S" + id.ToString(CultureInfo.InvariantCulture);
-        }
-
         internal static string GetString(int id)
         {
-            return ars(id);
+            return "S" + id.ToString(CultureInfo.InvariantCulture);
         }
     }
 }

@@ -48,7 +48,7 @@ namespace QuickJump
                 using (IDbCommand command = connection.CreateCommand())
                 {
                     command.Transaction = transaction;
-                    command.CommandText = ResourceStrings.ars(-1386178820);
+                    command.CommandText = ResourceStrings.GetString(-1386178820);
                     object result = command.ExecuteScalar();
                     return Convert.ToInt32(result, CultureInfo.InvariantCulture);
                 }
@@ -64,8 +64,8 @@ namespace QuickJump
             using (IDbCommand command = connection.CreateCommand())
             {
                 command.Transaction = transaction;
-                command.CommandText = ResourceStrings.ars(-1386179065);
-                command.AddParameter(ResourceStrings.ars(-1386178682), version);
+                command.CommandText = ResourceStrings.GetString(-1386179065);
+                command.AddParameter(ResourceStrings.GetString(-1386178682), version);
                 command.ExecuteNonQuery();
             }
         }

@@ -41,7 +41,7 @@ public class FavoritesTests
     {
         string policy = Ui.PolicyKey;
         using (RegistryKey key = Registry.CurrentUser.CreateSubKey(policy))
-            key.SetValue(ResourceStrings.ars(-1386152481), "echo locked");
+            key.SetValue(ResourceStrings.GetString(-1386152481), "echo locked");
         AppSession session = Ui.Start();
         try
         {
@@ -71,7 +71,7 @@ public class FavoritesTests
         try
         {
             Ui.Index(session);
-            string command = "echo " + ResourceStrings.ars(-1386162308) + " " + ResourceStrings.ars(-1386162321) + " > out";
+            string command = "echo " + ResourceStrings.GetString(-1386162308) + " " + ResourceStrings.GetString(-1386162321) + " > out";
             Ui.Field<PathResolver>(session, "pathResolver").SetItems(new FixedSizeItems(new[] { Item.Create(command, false) }));
             Ui.When<FavoritesForm>(form =>
             {
@@ -102,7 +102,7 @@ public class FavoritesTests
             {
                 Func<string> message = Ui.MessageBox();
                 Assert.False(session.TryRunFavorite(index, format, null));
-                Assert.Equal("The folder could not be opened: " + ResourceStrings.ars(token), message());
+                Assert.Equal("The folder could not be opened: " + ResourceStrings.GetString(token), message());
             }
 
             Func<string> open = null;
@@ -113,7 +113,7 @@ public class FavoritesTests
                 dialog.Close();
             });
             session.ShowFavorites(null);
-            Assert.Equal("The folder could not be opened: " + ResourceStrings.ars(-1386162351), open());
+            Assert.Equal("The folder could not be opened: " + ResourceStrings.GetString(-1386162351), open());
         }
         finally
         {

@@ -41,7 +41,7 @@ public class HotKeyTests
     {
         string policy = Ui.PolicyKey;
         using (RegistryKey key = Registry.CurrentUser.CreateSubKey(policy))
-            key.SetValue(ResourceStrings.ars(-1386165502), "J");
+            key.SetValue(ResourceStrings.GetString(-1386165502), "J");
         AppSession session = Ui.Start();
         try
         {

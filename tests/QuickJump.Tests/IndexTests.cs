@@ -100,7 +100,7 @@ public class IndexTests
         Func<string, string[]> find = query => store.FindEntries(query).GetEntries().Select(c => c.GetName()).ToArray();
 
         Assert.Equal(new[] { "alp", "alps", "inner" }, find("alp"));
-        Assert.Equal(new[] { "alp", "alps" }, find(ResourceStrings.ars(-1386159686) + ":alp"));
-        Assert.Equal(new[] { "other" }, find("o " + ResourceStrings.ars(-1386159697) + ":alp"));
+        Assert.Equal(new[] { "alp", "alps" }, find(ResourceStrings.GetString(-1386159686) + ":alp"));
+        Assert.Equal(new[] { "other" }, find("o " + ResourceStrings.GetString(-1386159697) + ":alp"));
     }
 }

@@ -160,7 +160,7 @@ public class SettingsTests
     public void AnImportFileWithoutItsElementsKeepsTheDefaults()
     {
         string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xml");
-        File.WriteAllText(file, "<" + ResourceStrings.ars(-1386157574) + " />");
+        File.WriteAllText(file, "<" + ResourceStrings.GetString(-1386157574) + " />");
         Preferences preferences = SettingsXml.Load(file);
         Assert.Same(Launcher.Default, preferences.HotKey);
         Assert.Empty(preferences.Folders);
@@ -204,7 +204,7 @@ public class SettingsTests
     public void APolicyLockKeepsTheWelcomeDialogAwayAtStart()
     {
         using (RegistryKey key = Registry.CurrentUser.CreateSubKey(Ui.PolicyKey))
-            key.SetValue(ResourceStrings.ars(-1386152854), 1);
+            key.SetValue(ResourceStrings.GetString(-1386152854), 1);
         Ui.Start().Stop();
         Settings.Default.ShowWelcomeWizard = true;
         Settings.Default.Save();

@@ -18,8 +18,8 @@ using Xunit;
 internal static class Ui
 {
     internal const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
-    internal static readonly string Product = ResourceStrings.ars(-1386163250);
-    internal static readonly string Company = ResourceStrings.ars(-1386154917);
+    internal static readonly string Product = ResourceStrings.GetString(-1386163250);
+    internal static readonly string Company = ResourceStrings.GetString(-1386154917);
     internal static string PolicyKey => AppHost.GetInstance().GetRegistryPath();
     internal static readonly string Data = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), Company);
 
