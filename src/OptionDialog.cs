@@ -194,9 +194,7 @@ sealed public partial class OptionsForm : BaseForm
             var dir = System.Environment.GetFolderPath(System.Environment.SpecialFolder.ProgramFiles);
 
             // 引数を取得する
-            Func<string> fooA = () => { return textBoxCommandLine.Text; };
-
-            var provider = new TextProvider(fooA);
+            var provider = new TextProvider(() => textBoxCommandLine.Text);
 
             provider.OpenPath(dir);
         }

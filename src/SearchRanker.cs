@@ -42,8 +42,7 @@ internal sealed class SearchRanker
 		foreach (Candidate candidate in candidates)
 		{
 			SearchRanker.MatchLevel level = this.Rank(candidate);
-			bool flag = level != MatchLevel.None;
-			if (flag)
+			if (level != MatchLevel.None)
 			{
 				this.buckets[(int)level].Add(candidate);
 			}
@@ -59,9 +58,8 @@ internal sealed class SearchRanker
 
 	private SearchRanker.MatchLevel Rank(Candidate candidate)
 	{
-		bool flag = this.terms.Length == 0;
 		SearchRanker.MatchLevel result;
-		if (flag)
+		if (this.terms.Length == 0)
 		{
 			// A query with no terms, such as one made only of spaces, ranks every candidate as
 			// TitleContains.
@@ -70,17 +68,14 @@ internal sealed class SearchRanker
 		else
 		{
 			SearchRanker.MatchLevel level = this.RankTerms(candidate);
-			bool flag2 = level != MatchLevel.None;
-			if (flag2)
+			if (level != MatchLevel.None)
 			{
-				bool hasPhrase = this.hasPhrase;
-				if (hasPhrase)
+				if (this.hasPhrase)
 				{
 					// The phrase check runs only when every term has matched, and it can only
 					// improve the level.
 					SearchRanker.MatchLevel phraseLevel = this.RankPhrase(candidate);
-					bool flag3 = phraseLevel != MatchLevel.None;
-					if (flag3)
+					if (phraseLevel != MatchLevel.None)
 					{
 						if (phraseLevel < level)
 						{
@@ -126,8 +121,7 @@ internal sealed class SearchRanker
 			{
 				best = level;
 			}
-			bool flag = best == MatchLevel.None;
-			if (flag)
+			if (best == MatchLevel.None)
 			{
 				break;
 			}
@@ -140,19 +134,15 @@ internal sealed class SearchRanker
 	private static SearchRanker.MatchLevel RankTerm(string term, int index, Candidate candidate)
 	{
 		CompareInfo compareInfo = CultureInfo.InvariantCulture.CompareInfo;
-		bool flag = index == 0;
-		if (flag)
+		if (index == 0)
 		{
 			// A one-character first term is matched only at the start: "a" against the title
 			// "Apple" gives TitlePrefix, and against the title "a" gives TitleExact.
-			bool flag2 = term.Length == 1;
-			if (flag2)
+			if (term.Length == 1)
 			{
-				bool flag3 = compareInfo.IndexOf(candidate.GetName(), term, CompareOptions.IgnoreNonSpace | CompareOptions.IgnoreCase) == 0;
-				if (flag3)
+				if (compareInfo.IndexOf(candidate.GetName(), term, CompareOptions.IgnoreNonSpace | CompareOptions.IgnoreCase) == 0)
 				{
-					bool flag4 = candidate.GetName().Length != 1;
-					if (flag4)
+					if (candidate.GetName().Length != 1)
 					{
 						return MatchLevel.TitlePrefix;
 					}
@@ -161,8 +151,7 @@ internal sealed class SearchRanker
 				else
 				{
 					// Only the first character of the text is compared here.
-					bool flag5 = compareInfo.IndexOf(candidate.GetFilePath(), term, 0, 1, CompareOptions.IgnoreNonSpace | CompareOptions.IgnoreCase) == 0;
-					if (flag5)
+					if (compareInfo.IndexOf(candidate.GetFilePath(), term, 0, 1, CompareOptions.IgnoreNonSpace | CompareOptions.IgnoreCase) == 0)
 					{
 						return MatchLevel.TextContains;
 					}
@@ -171,41 +160,35 @@ internal sealed class SearchRanker
 			}
 		}
 		// The text must contain the term; the title position then decides how good the match is.
-		int num = compareInfo.IndexOf(candidate.GetFilePath(), term, CompareOptions.IgnoreNonSpace | CompareOptions.IgnoreCase);
-		bool flag6 = num < 0;
+		int textIndex = compareInfo.IndexOf(candidate.GetFilePath(), term, CompareOptions.IgnoreNonSpace | CompareOptions.IgnoreCase);
 		SearchRanker.MatchLevel result;
-		if (flag6)
+		if (textIndex < 0)
 		{
 			result = MatchLevel.None;
 		}
 		else
 		{
-			int num2 = compareInfo.IndexOf(candidate.GetName(), term, CompareOptions.IgnoreNonSpace | CompareOptions.IgnoreCase);
-			bool flag7 = num2 == 0;
-			if (flag7)
+			int titleIndex = compareInfo.IndexOf(candidate.GetName(), term, CompareOptions.IgnoreNonSpace | CompareOptions.IgnoreCase);
+			if (titleIndex == 0)
 			{
-				bool flag8 = term.Length == candidate.GetName().Length;
-				if (flag8)
+				if (term.Length == candidate.GetName().Length)
 				{
 					return MatchLevel.TitleExact;
 				}
 			}
-			bool flag9 = num2 == 0;
-			if (flag9)
+			if (titleIndex == 0)
 			{
 				result = MatchLevel.TitlePrefix;
 			}
 			else
 			{
-				bool flag10 = num2 >= 0;
-				if (flag10)
+				if (titleIndex >= 0)
 				{
 					result = MatchLevel.TitleContains;
 				}
 				else
 				{
-					bool flag11 = num >= 0;
-					if (flag11)
+					if (textIndex >= 0)
 					{
 						result = MatchLevel.TextContains;
 					}

@@ -84,17 +84,17 @@ namespace QuickJump
         private bool TryGetVocabulary()
         {
             if (_vocab == null)
-                _vocab = CacheStore.Open2();
+                _vocab = CacheStore.Open();
             return _vocab != null;
         }
 
         public void Dispose()
         {
-            Dispose2(true);
+            Dispose(true);
             GC.SuppressFinalize(this);
         }
 
-        protected void Dispose2(bool fDisposing)
+        protected void Dispose(bool fDisposing)
         {
             // Disposing sets _vocab to null, so a later call reloads the store.
             if (fDisposing && _vocab != null)

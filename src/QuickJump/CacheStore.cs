@@ -9,7 +9,7 @@ using log4net;
 namespace QuickJump
 {
     /// <summary>
-    /// Owns a single SQLite connection. Open2 returns an instance only when that connection opened.
+    /// Owns a single SQLite connection. Open returns an instance only when that connection opened.
     /// </summary>
     internal sealed class CacheStore : IDisposable
     {
@@ -79,7 +79,7 @@ namespace QuickJump
         /// <summary>
         /// Returns null when both open attempts in Initialize failed.
         /// </summary>
-        internal static CacheStore Open2()
+        internal static CacheStore Open()
         {
             CacheStore store = new CacheStore();
             store.Initialize();
@@ -189,14 +189,14 @@ namespace QuickJump
 
         public void Dispose()
         {
-            Dispose4(true);
+            Dispose(true);
             GC.SuppressFinalize(this);
         }
 
         /// <summary>
         /// The connection is disposed whatever the value of disposing.
         /// </summary>
-        protected void Dispose4(bool disposing)
+        protected void Dispose(bool disposing)
         {
             if (connection != null)
                 connection.Dispose();
