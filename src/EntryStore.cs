@@ -6,7 +6,7 @@ using System.IO;
 
 /// <summary>
 /// Keeps recently opened files in a list, which sets save order, and a dictionary keyed by
-/// PathHelper.GetFileKey for lookup. Both are replaced or changed only under _recentFilesLock, so
+/// PathHelper.ToUpperCase for lookup. Both are replaced or changed only under _recentFilesLock, so
 /// they always hold the same entries.
 /// </summary>
 internal sealed class EntryStore : ISupport, WatchEventSink

@@ -84,7 +84,7 @@ static class ParallelMatcher {
 			return RankNameSegment( segment, item );
 		}
 
-		// An excluding segment that is not name-only drops items whose path contains the segment's name and
+		// An excluding segment that is not name-only drops items whose path contains its name and
 		// leaves all others at the weakest rank.
 		if ( segment.IsExcluding() && !segment.IsNameOnly() ) {
 			return IndexOf( item.GetFilePath(), segment.GetName() ) >= 0
@@ -92,7 +92,7 @@ static class ParallelMatcher {
 				: MatchRank.Other;
 		}
 
-		// An excluding name-only segment drops the item when the folder name contains the segment's name; otherwise it ranks as
+		// An excluding name-only segment drops items whose folder name contains its name; others rank as
 		// Contains.
 		if ( segment.IsExcluding() && segment.IsNameOnly() ) {
 			return IndexOf( item.GetName(), segment.GetName() ) >= 0
